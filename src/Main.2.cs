@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Threading;
 using CodeArtEng.Gauge;
-using WinUSBNet;
 using System.IO.Ports;
 
 

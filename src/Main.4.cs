@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
-using WinUSBNet;
-using USBDefinitions;
 
 
 namespace SSR_Device

@@ -20,12 +20,10 @@ namespace SSR_Device
         private USBIF XMCDevice;
 
         // delegates to connect UC with DataReceived
-        public delegate void DataReceived();
         /// <summary>
         /// Null until Form1_Load assigns it, as is USBDeviceChangedDelegate.
         /// </summary>
         public DataReceived DataReceivedDelegate;
-        public delegate void USBDeviceChanged();
         public USBDeviceChanged USBDeviceChangedDelegate;
 
         // window for OSCI window
@@ -473,7 +471,7 @@ namespace SSR_Device
             AMEAS_PWR_PEAK = new TableData("AMEAS_PWR_PEAK");
             OVL_utilization = new TableData("OVL_utilization");
 
-            TableData[] TableDatas = new TableData[23];
+            TableData[] TableDatas = new TableData[16];
             TableDatas[0] = AMEAS_V_FUSE_IN;
             TableDatas[1] = AMEAS_V_FUSE_OUT;
             TableDatas[2] = AMEAS_V_CURRENT;

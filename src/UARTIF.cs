@@ -88,7 +88,7 @@ namespace SSR_Device
                             indexptr = 1;
                             // For a known command, exactly the table's count of bytes is read, one
                             // at a time. The frame passed to Main has the command at index 0, so
-                            // SSCB_STATUS_READBACK (32) gives a 33-byte frame.
+                            // SSCB_STATUS_READBACK (38) gives a 39-byte frame.
                             if (USBCmdDataBytes.ContainsKey((USBIF.USBCMD)CMDByte))
                             {
                                 numberofdatabytes = USBCmdDataBytes[(USBIF.USBCMD)CMDByte];

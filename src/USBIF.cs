@@ -44,8 +44,8 @@ namespace SSR_Device
         void setupUSBCmdDataBytes()
         {
             USBCmdDataBytes.Add(USBCMD.USB_CONNECT, 6);
-            USBCmdDataBytes.Add(USBCMD.CAN_GATEWAY, 8);
-            USBCmdDataBytes.Add(USBCMD.SSCB_STATUS_READBACK, 32);
+            USBCmdDataBytes.Add(USBCMD.CAN_GATEWAY, 9);
+            USBCmdDataBytes.Add(USBCMD.SSCB_STATUS_READBACK, 38);
         }
 
         // enumeration of commands
