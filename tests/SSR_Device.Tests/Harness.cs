@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using SSR_Device;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SSR_Device.Tests
+{
+    /// <summary>
+    /// A Main window made and shown on the one UI thread of the test run, as Program.Main makes it.
+    /// </summary>
+    public sealed class App : IDisposable
+    {
+        static Control marshal;
+        public readonly Main Form;
+
+        public App(string winusbDevices = "")
+        {
+            if (marshal == null)
+            {
+                ManualResetEvent ready = new ManualResetEvent(false);
+                Thread ui = new Thread(() =>
+                {
+                    Application.EnableVisualStyles();
+                    marshal = new Control();
+                    marshal.CreateControl();
+                    ready.Set();
+                    Application.Run();
+                });
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.IsBackground = true;
+                ui.Start();
+                ready.WaitOne();
+            }
+            Environment.SetEnvironmentVariable("WINUSB_DEVICES", winusbDevices);
+            // Each window makes its own USBIF, which subscribes to the static notifier event.
+            typeof(Main).Assembly.GetType("SSR_Device.DeviceChangeNotifier").GetField("DeviceNotify", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            Form = Invoke(() => { Main f = new Main(); f.Show(); return f; });
+        }
+
+        public T Invoke<T>(Func<T> f) => (T)marshal.Invoke(f);
+        public void Do(Action a) => marshal.Invoke(a);
+        public void Later(Action a) => marshal.BeginInvoke(a);
+
+        public T Get<T>(string name) where T : Control => Invoke(() => (T)Form.Controls.Find(name, true).Single());
+        public object Field(string name) => typeof(Main).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+        public USBIF Device => (USBIF)Field("XMCDevice");
+
+        public void Click(string button) => Do(() => Get<Button>(button).PerformClick());
+
+        /// <summary>
+        /// Raises a protected On... event method of a control, as user input does.
+        /// </summary>
+        public void Raise(string control, string method, EventArgs e) => Do(() =>
+        {
+            Control c = Get<Control>(control);
+            c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() == typeof(EventArgs) ? typeof(EventArgs) : e.GetType() }, null).Invoke(c, new object[] { e });
+        });
+
+        public void Scroll(string trackBar, int value)
+        {
+            Do(() => Get<TrackBar>(trackBar).Value = value);
+            Raise(trackBar, "OnScroll", EventArgs.Empty);
+        }
+
+        public void Receive(params byte[] frame) => Do(() => Form.DataReceivedMethod(frame));
+
+        public List<string> Log => Invoke(() => Get<ListBox>("lb_log").Items.Cast<Main.LogObject>().Select(o => o.text).ToList());
+        public bool Logged(string text) => Log.Any(l => l.Contains(text));
+
+        public void WaitLog(string text, int ms = 8000) => Assert.True(WaitFor(() => Logged(text), ms), "log lacks \"" + text + "\":\n" + string.Join("\n", Log));
+
+        public static bool WaitFor(Func<bool> condition, int ms = 8000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < ms)
+            {
+                if (condition()) return true;
+                Thread.Sleep(50);
+            }
+            return condition();
+        }
+
+        /// <summary>
+        /// Waits for a modal dialog and runs the action on it (on the UI thread).
+        /// </summary>
+        public void OnDialog(Action<Form> action)
+        {
+            Form dialog = null;
+            Assert.True(WaitFor(() => (dialog = Invoke(() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible))) != null), "no dialog");
+            Do(() => action(dialog));
+        }
+
+        public static void Press(Form dialog, string text) => All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
+
+        public static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+        public static string MessageText(Form box) => (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(box) ?? box.Text;
+
+        public void Dispose()
+        {
+            Do(() =>
+            {
+                Device.BluetoothDevice.Close();
+                Device.USB2CAN_Device.Close();
+                Form.Close();
+                Form.Dispose();
+            });
+            Thread.Sleep(100);
+        }
+    }
+
+    /// <summary>
+    /// A pseudo-terminal linked at a path: the far end of a port the program opens.
+    /// </summary>
+    public sealed class Pty : IDisposable
+    {
+        [DllImport("libc")] static extern int posix_openpt(int flags);
+        [DllImport("libc")] static extern int grantpt(int fd);
+        [DllImport("libc")] static extern int unlockpt(int fd);
+        [DllImport("libc")] static extern IntPtr ptsname(int fd);
+        [DllImport("libc")] static extern int open(string path, int flags);
+        [DllImport("libc")] static extern int close(int fd);
+        [DllImport("libc")] static extern int tcgetattr(int fd, byte[] termios);
+        [DllImport("libc")] static extern void cfmakeraw(byte[] termios);
+        [DllImport("libc")] static extern int tcsetattr(int fd, int action, byte[] termios);
+        [DllImport("libc")] static extern int symlink(string target, string link);
+        [DllImport("libc")] static extern int read(int fd, byte[] buffer, IntPtr count);
+        [DllImport("libc")] static extern int write(int fd, byte[] buffer, IntPtr count);
+        [DllImport("libc")] static extern int poll(long[] fds, uint nfds, int timeout);
+
+        readonly int master, keep;
+        public readonly string Link;
+
+        public Pty(string link)
+        {
+            Link = link;
+            master = posix_openpt(0x102);
+            grantpt(master);
+            unlockpt(master);
+            string slave = Marshal.PtrToStringAnsi(ptsname(master));
+            keep = open(slave, 0x102);
+            byte[] termios = new byte[256];
+            tcgetattr(keep, termios);
+            cfmakeraw(termios);
+            tcsetattr(keep, 0, termios);
+            File.Delete(link);
+            symlink(slave, link);
+        }
+
+        /// <summary>
+        /// The bytes that came within the time, at most count.
+        /// </summary>
+        public byte[] Read(int count, int ms = 3000)
+        {
+            List<byte> got = new List<byte>();
+            byte[] b = new byte[count];
+            Stopwatch watch = Stopwatch.StartNew();
+            while (got.Count < count && watch.ElapsedMilliseconds < ms)
+            {
+                long[] fds = { master | (1L << 32) };
+                if (poll(fds, 1, 50) <= 0) continue;
+                int n = read(master, b, (IntPtr)(count - got.Count));
+                if (n > 0) got.AddRange(b.Take(n));
+            }
+            return got.ToArray();
+        }
+
+        public void Write(params byte[] data) => write(master, data, (IntPtr)data.Length);
+
+        public void Dispose()
+        {
+            close(keep);
+            close(master);
+            File.Delete(Link);
+        }
+    }
+
+    /// <summary>
+    /// The stand-in board of stubs/Board on a pty linked at the path.
+    /// </summary>
+    public sealed class BoardProcess : IDisposable
+    {
+        readonly Process process;
+        public readonly string Link;
+
+        public BoardProcess(string transport, string link)
+        {
+            Link = link;
+            File.Delete(link);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "stubs"))) dir = Path.GetDirectoryName(dir);
+            process = Process.Start(new ProcessStartInfo("mono", Path.Combine(dir, "stubs/Board/bin/Debug/net48/Board.exe") + " " + transport + " " + link) { UseShellExecute = false, RedirectStandardOutput = true });
+            Assert.True(App.WaitFor(() => File.Exists(link)), "board did not start");
+        }
+
+        public int Id => process.Id;
+
+        public void Dispose()
+        {
+            process.Kill();
+            process.WaitForExit();
+            File.Delete(Link);
+        }
+    }
+}
