@@ -54,7 +54,16 @@ namespace SSR_Device.Tests
         public object Field(string name) => typeof(Main).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
         public USBIF Device => (USBIF)Field("XMCDevice");
 
-        public void Click(string button) => Do(() => Get<Button>(button).PerformClick());
+        /// <summary>
+        /// Brings the button's tab page to the front, as a user must, and clicks it.
+        /// </summary>
+        public void Click(string button) => Do(() =>
+        {
+            Button b = Get<Button>(button);
+            for (Control c = b; c != null; c = c.Parent)
+                if (c is TabPage) ((TabControl)c.Parent).SelectedTab = (TabPage)c;
+            b.PerformClick();
+        });
 
         /// <summary>
         /// Raises a protected On... event method of a control, as user input does.

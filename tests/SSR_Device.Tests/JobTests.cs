@@ -140,5 +140,198 @@ namespace SSR_Device.Tests
                 Assert.False(app.Device.USB2CAN_Device.IsConnected());
             }
         }
+
+        const string PtyBt = "/dev/ttyUSB92";
+        const string PtyCan = "/dev/ttyUSB93";
+
+        /// <summary>
+        /// Connects over Bluetooth to the pty and drains the requests sent on connect.
+        /// </summary>
+        static void ConnectBluetooth(App app, Pty pty)
+        {
+            app.Do(() => app.Get<RadioButton>("rb_IF_Bluetooth").Checked = true);
+            app.Do(() => app.Get<ComboBox>("cb_BluetoothDevices").SelectedItem = pty.Link);
+            app.Click("btn_bluetooth_connect");
+            Assert.Equal(64, pty.Read(64).Length);
+        }
+
+        static void ConnectUsbCan(App app, string port)
+        {
+            app.Do(() => app.Get<ComboBox>("cb_usbcandevices").SelectedItem = port);
+            app.Click("btn_USBCANConnect");
+            app.WaitLog("MCU Board Connected on Port: " + port);
+        }
+
+        static byte[] Frame(params byte[] start)
+        {
+            byte[] frame = new byte[16];
+            Array.Copy(start, frame, start.Length);
+            return frame;
+        }
+
+        [Fact]
+        public void Job07_ReceivedConfigurationFramesFillTheControls()
+        {
+            using (App app = new App())
+            {
+                app.Receive(0x23, 0, 0x14, 0x6D, 0x20, 0x4E, 0xA8, 0x61, 0, 0);
+                Assert.True(app.Invoke(() => app.Get<CheckBox>("cb_sscb_config_ZVS_EN").Checked && !app.Get<CheckBox>("cb_sscb_config_ZCS_EN").Checked && app.Get<CheckBox>("cb_sscb_config_OVT_EN").Checked && app.Get<CheckBox>("cb_sscb_config_UVP_OVP_EN").Checked));
+                Assert.True(app.Invoke(() => app.Get<RadioButton>("rb_mode_60Hz").Checked));
+                Assert.Equal(200m, app.Invoke(() => app.Get<NumericUpDown>("num_param_UVP").Value));
+                Assert.Equal(250m, app.Invoke(() => app.Get<NumericUpDown>("num_param_OVP").Value));
+                byte[] vin = BitConverter.GetBytes(1.5f), curr = BitConverter.GetBytes(2.25f), vout = BitConverter.GetBytes(0.75f);
+                app.Receive(0x23, 0, 0x15, vin[0], vin[1], vin[2], vin[3], 140, 110, vout[0]);
+                app.Receive(0x23, 0, 0x16, curr[0], curr[1], curr[2], curr[3], vout[1], vout[2], vout[3]);
+                Assert.Equal(new[] { 1.5m, 0.75m, 2.25m, 140m, 110m }, app.Invoke(() => new[] { "num_scale_VIN", "num_scale_VOUT", "num_scale_CURR", "num_param_tj_shutdown", "num_param_tj_recovery" }.Select(n => app.Get<NumericUpDown>(n).Value).ToArray()));
+                app.Receive(0x23, 0, 0x18, 0xB0, 0x04, 0x58, 0x02, 0, 0, 0);
+                Assert.Equal("6 %", app.Invoke(() => app.Get<Label>("lbl_ocd_pos_thr_DC").Text));
+                Assert.Equal("12 %", app.Invoke(() => app.Get<Label>("lbl_ocd_neg_thr_DC").Text));
+                app.Receive(0x23, 0, 0x13, 20, 50, 5, 90, 0xD0, 0x07, 130);
+                Assert.Equal(new[] { 20m, 5m, 9m, 2000m, 1.3m }, app.Invoke(() => new[] { "num_trip_ibreak", "num_trip_RMSslow", "num_trip_RMSfast", "num_trip_intbreak", "num_trip_overdrive" }.Select(n => app.Get<NumericUpDown>(n).Value).ToArray()));
+                app.WaitLog("TripCurve Received");
+                app.Receive(0x23, 0, 0x17, 2, 0, 1, 1, 0, 0, 0);
+                app.WaitLog("Firmware Version: v2.0.1");
+                app.WaitLog("Hardware Version: SiC PCB");
+                Assert.Equal("TNT1", app.Invoke(() => app.Get<Label>("lbl_tj1").Text));
+                Assert.False(app.Invoke(() => app.Get<CircularGauge>("gauge_tj3").Enabled));
+            }
+        }
+
+        static decimal Value(App app, string name) => app.Invoke(() => app.Get<DataGridView>("dataGridAmeasVal").Rows.Cast<DataGridViewRow>().Where(r => (string)r.Cells["Name"].Value == name).Select(r => (decimal)r.Cells["Value"].Value).Single());
+
+        [Fact]
+        public void Job08_ReadoutFollowsTheBreaker()
+        {
+            using (new BoardProcess("bluetooth", BtPort))
+            using (App app = new App())
+            {
+                app.Do(() => app.Get<RadioButton>("rb_IF_Bluetooth").Checked = true);
+                app.Do(() => app.Get<ComboBox>("cb_BluetoothDevices").SelectedItem = BtPort);
+                app.Click("btn_bluetooth_connect");
+                app.WaitLog("TripCurve Received");
+                app.Click("btn_sscb_on");
+                app.Click("btn_relay_close");
+                app.Click("btn_sscb_start_readout");
+                Assert.True(App.WaitFor(() => Value(app, "AMEAS_V_CURRENT") > 9));
+                Assert.True(Value(app, "AMEAS_V_FUSE_OUT") > 200);
+                Assert.InRange(app.Invoke(() => app.Get<CircularGauge>("gauge_sscb_V_in").Value), 225, 235);
+                Assert.Equal("SSCB_State_ON", app.Invoke(() => app.Get<TextBox>("tb_sscb_state").Text));
+                Assert.Equal(Color.LawnGreen, app.Invoke(() => app.Get<Label>("lbl_RelayState").BackColor));
+                Assert.Equal(50m, Value(app, "AMEAS_Frequency"));
+                Assert.True(app.Invoke(() => app.Get<NumericUpDown>("num_curr_avg").Value > 9));
+                Assert.Equal(1, app.Invoke(() => app.Get<Chart>("chart_trip").Series["OVL_util"].Points.Count));
+                app.Click("btn_relay_open");
+                Assert.True(App.WaitFor(() => Value(app, "AMEAS_V_CURRENT") == 0 && Value(app, "AMEAS_V_FUSE_OUT") == 0));
+                Assert.Equal(Color.DarkGray, app.Invoke(() => app.Get<Label>("lbl_RelayState").BackColor));
+                app.Click("btn_sscb_stop_readout");
+                Thread.Sleep(300);
+                Assert.Equal(0m, Value(app, "AMEAS_V_FUSE_IN"));
+                Thread.Sleep(300);
+                Assert.Equal(0m, Value(app, "AMEAS_V_FUSE_IN"));
+            }
+        }
+
+        [Fact]
+        public void Job08_UsbCanReadoutByTimerWithWatchdog()
+        {
+            using (BoardProcess board = new BoardProcess("usbcan", CanPort))
+            using (App app = new App())
+            {
+                ConnectUsbCan(app, CanPort);
+                app.Click("btn_sscb_start_readout");
+                Assert.True(App.WaitFor(() => Value(app, "AMEAS_V_FUSE_IN") > 200));
+                Process.Start("kill", "-STOP " + board.Id).WaitForExit();
+                app.WaitLog("WARNING: Readout Communication lost");
+                Process.Start("kill", "-CONT " + board.Id).WaitForExit();
+                app.WaitLog("Data readout resumed...");
+                app.Do(() => app.Get<CheckBox>("cb_low_aqui_mode").Checked = true);
+                Assert.Equal(500, app.Invoke(() => ((Multimedia.Timer)app.Field("timer_periodic")).Period));
+                app.Click("btn_sscb_stop_readout");
+            }
+        }
+
+        [Fact]
+        public void Job09_SingleReadoutOverUsbCanAssemblesTheStatusChunks()
+        {
+            using (new BoardProcess("usbcan", CanPort))
+            using (App app = new App())
+            {
+                ConnectUsbCan(app, CanPort);
+                app.Click("btn_testCANdata");
+                // Until readout is started, the window returns to idle after each frame; the
+                // gauges and the state keep what the frame showed.
+                Assert.True(App.WaitFor(() => app.Invoke(() => app.Get<TextBox>("tb_sscb_state").Text) == "SSCB_State_OFF"));
+                Assert.InRange(app.Invoke(() => app.Get<CircularGauge>("gauge_sscb_V_in").Value), 225, 235);
+                Assert.InRange(app.Invoke(() => app.Get<CircularGauge>("gauge_tj1").Value), 25, 35);
+            }
+        }
+
+        [Fact]
+        public void Job10_SwitchResetAndRelayCommandsReachThePort()
+        {
+            using (Pty pty = new Pty(PtyBt))
+            using (App app = new App())
+            {
+                ConnectBluetooth(app, pty);
+                foreach (var press in new[] { Tuple.Create("btn_sscb_on", 0x01), Tuple.Create("btn_sscb_off", 0x02), Tuple.Create("btn_sscb_reset_failure", 0x0D), Tuple.Create("btn_relay_close", 0x09), Tuple.Create("btn_relay_open", 0x08) })
+                {
+                    app.Click(press.Item1);
+                    Assert.Equal(Frame(0x23, 0, (byte)press.Item2), pty.Read(16));
+                }
+            }
+        }
+
+        [Fact]
+        public void Job11_OcdThresholdsBySliderInputAndReset()
+        {
+            using (Pty pty = new Pty(PtyBt))
+            using (App app = new App())
+            {
+                ConnectBluetooth(app, pty);
+                app.Scroll("tb_OCDpos_thr", 600);
+                Assert.Equal(Frame(0x23, 0, 0x0E, 0x04, 0xB0, 0x02, 0x58), pty.Read(16));
+                Assert.Equal("6 %", app.Invoke(() => app.Get<Label>("lbl_ocd_pos_thr_DC").Text));
+                Assert.Equal("92.6 A", app.Invoke(() => app.Get<Label>("lbl_ocd_pos_thr_A").Text));
+                Assert.Equal(92.6, app.Invoke(() => app.Get<Chart>("chart_trip").Series["HW_OCD_pos"].Points[0].XValue), 1);
+
+                app.Later(() => app.Raise("lbl_ocd_pos_thr_DC", "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                app.OnDialog(d => { App.All(d).OfType<TextBox>().Single().Text = "5"; App.Press(d, "OK"); });
+                Assert.True(App.WaitFor(() => app.Invoke(() => app.Get<TrackBar>("tb_OCDpos_thr").Value) == 500));
+
+                app.Later(() => app.Raise("lbl_ocd_neg_thr_DC", "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                app.OnDialog(d => { App.All(d).OfType<TextBox>().Single().Text = "abc"; App.Press(d, "OK"); });
+                string message = null;
+                app.OnDialog(d => { message = App.MessageText(d); App.Press(d, "OK"); });
+                Assert.Equal("DutyCycle Input Invalid!", message);
+                Assert.Equal(1200, app.Invoke(() => app.Get<TrackBar>("tb_OCDneg_thr").Value));
+
+                app.Raise("lbl_ocd_pos_thr_DC", "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+                Assert.Equal(400, app.Invoke(() => app.Get<TrackBar>("tb_OCDpos_thr").Value));
+                Assert.Equal("75.4 A", app.Invoke(() => app.Get<Label>("lbl_ocd_pos_thr_A").Text));
+            }
+        }
+
+        [Fact]
+        public void Job12_TripCurveEditedSentAndFetched()
+        {
+            using (Pty pty = new Pty(PtyBt))
+            using (App app = new App())
+            {
+                ConnectBluetooth(app, pty);
+                Chart chart = app.Get<Chart>("chart_trip");
+                app.Scroll("tb_trip_ibreak", 20);
+                Assert.Equal(20m, app.Invoke(() => app.Get<NumericUpDown>("num_trip_ibreak").Value));
+                Assert.Equal(15000, app.Invoke(() => chart.Series[0].Points.First(p => p.XValue == 28).YValues[0]));
+                app.Do(() => app.Get<NumericUpDown>("num_trip_RMSslow_duration").Value = 110);
+                Assert.Equal(120m, app.Invoke(() => app.Get<NumericUpDown>("num_trip_RMSslow_duration").Value));
+                app.Do(() => app.Get<RadioButton>("rb_BreakRef_32A").Checked = true);
+                Assert.Equal(0, app.Invoke(() => chart.Series["Fuse_LSL"].Points.First(p => p.XValue == 96).YValues[0]));
+                app.Click("btn_sscb_sendTripCurve");
+                Assert.Equal(Frame(0x23, 0, 0x0F, 20, 80, 6, 80, 0x03, 0xE8, 145), pty.Read(16));
+                app.WaitLog("TripChart sent to MCU");
+                app.Click("btn_getTrippingCurve");
+                Assert.Equal(Frame(0x23, 0, 0x13), pty.Read(16));
+            }
+        }
     }
 }
