@@ -333,5 +333,98 @@ namespace SSR_Device.Tests
                 Assert.Equal(Frame(0x23, 0, 0x13), pty.Read(16));
             }
         }
+
+        [Fact]
+        public void Job13_ConfigurationSentAskedAndFetched()
+        {
+            using (Pty pty = new Pty(PtyBt))
+            using (App app = new App())
+            {
+                ConnectBluetooth(app, pty);
+                app.Do(() => app.Get<CheckBox>("cb_sscb_config_ZVS_EN").Checked = true);
+                Assert.Equal(Frame(0x23, 0, 0x10, 0x05), pty.Read(16));
+                app.Later(() => app.Get<CheckBox>("cb_sscb_config_OCD_EN").Checked = false);
+                app.OnDialog(d => App.Press(d, "No"));
+                Assert.True(App.WaitFor(() => app.Invoke(() => app.Get<CheckBox>("cb_sscb_config_OCD_EN").Checked)));
+                // Ticking the box again sends the flags unchanged, OCD still on.
+                Assert.Equal(Frame(0x23, 0, 0x10, 0x05), pty.Read(16));
+                app.Later(() => app.Get<CheckBox>("cb_sscb_config_OCD_EN").Checked = false);
+                app.OnDialog(d => App.Press(d, "Yes"));
+                Assert.Equal(Frame(0x23, 0, 0x10, 0x01), pty.Read(16));
+                app.Do(() => app.Get<RadioButton>("rb_mode_dc").Checked = true);
+                // Both radio buttons raise the handler; the second send has the DC bit.
+                Assert.Equal(Frame(0x23, 0, 0x10, 0x11), pty.Read(32).Skip(16).ToArray());
+                app.Do(() => app.Get<NumericUpDown>("num_param_OVP").Value = 250.5m);
+                Assert.Equal(Frame(0x23, 0, 0x19, 0x46, 0x50, 0x61, 0xDA), pty.Read(16));
+                app.Do(() => app.Get<NumericUpDown>("num_param_tj_shutdown").Value = 140);
+                byte[] one = BitConverter.GetBytes(1.0f);
+                Assert.Equal(Frame(0x23, 0, 0x11, one[0], one[1], one[2], one[3], 140, 120, one[0]), pty.Read(16));
+                Assert.Equal(Frame(0x23, 0, 0x12, one[0], one[1], one[2], one[3], one[1], one[2], one[3]), pty.Read(16));
+                app.Click("btn_getConfig");
+                Assert.Equal(Frame(0x23, 0, 0x14), pty.Read(16));
+            }
+        }
+
+        [Fact]
+        public void Job14_SaveToEeprom()
+        {
+            using (Pty pty = new Pty(PtyBt))
+            using (App app = new App())
+            {
+                ConnectBluetooth(app, pty);
+                app.Click("btn_ADCSaveOffset");
+                Assert.Equal(Frame(0x23, 0, 0x0C), pty.Read(16));
+                app.WaitLog("Config and TripChart saved to EEPROM");
+            }
+        }
+
+        static byte[] Status(int vin, int current, int tj, byte state = 0x67, byte relays = 0)
+        {
+            byte[] f = new byte[39];
+            f[0] = 0x24;
+            f[2] = state;
+            foreach (var field in new[] { Tuple.Create(4, vin), Tuple.Create(6, vin), Tuple.Create(8, current), Tuple.Create(14, 1645), Tuple.Create(16, tj), Tuple.Create(18, tj), Tuple.Create(26, 20000), Tuple.Create(33, tj), Tuple.Create(35, tj) })
+            {
+                f[field.Item1] = (byte)field.Item2;
+                f[field.Item1 + 1] = (byte)(field.Item2 >> 8);
+            }
+            f[30] = relays;
+            return f;
+        }
+
+        [Fact]
+        public void Job15_OsciWindowPlotsAndExports()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "ssr_osci_export.csv");
+            File.Delete(file);
+            using (App app = new App())
+            {
+                app.Click("btn_sscb_start_readout");
+                app.Click("btn_showgraph");
+                LoggerWindow osci = (LoggerWindow)app.Field("OsciWindow");
+                Assert.True(app.Invoke(() => osci.Visible));
+                Chart chart = app.Invoke(() => (Chart)osci.Controls.Find("chart_osci", true)[0]);
+                app.Do(() => ((SaveFileDialog)typeof(LoggerWindow).GetField("saveFileDialog1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(osci)).FileName = file);
+                app.Later(() => ((CheckBox)osci.Controls.Find("cb_export", true)[0]).Checked = true);
+                app.OnDialog(d => App.Press(d, "Save"));
+                Assert.True(App.WaitFor(() => File.Exists(file)));
+                app.Receive(Status(23000, 1000, 2377));
+                app.Receive(Status(23100, 1200, 2377));
+                Assert.Equal(24, app.Invoke(() => chart.Series.Count));
+                Assert.Equal(new[] { 10.0, 12.0 }, app.Invoke(() => chart.Series["AMEAS_V_CURRENT"].Points.Select(p => p.YValues[0]).ToArray()));
+                Assert.True(app.Invoke(() => chart.Series["AMEAS_V_CURRENT"].Enabled && !chart.Series["STATUS_OCD"].Enabled));
+                app.Do(() => ((CheckedListBox)osci.Controls.Find("clb_series", true)[0]).SetItemChecked(0, true));
+                Assert.True(app.Invoke(() => chart.Series[0].Enabled));
+                app.Do(() => ((CheckBox)osci.Controls.Find("cb_export", true)[0]).Checked = false);
+                string[] lines = File.ReadAllLines(file);
+                Assert.Equal(3, lines.Length);
+                string[] names = lines[0].Split(';');
+                string[] last = lines[2].Split(';');
+                Assert.Equal("12", last[Array.IndexOf(names, "AMEAS_V_CURRENT")]);
+                Assert.Equal(Value(app, "AMEAS_V_FUSE_IN"), decimal.Parse(last[Array.IndexOf(names, "AMEAS_V_FUSE_IN")], System.Globalization.CultureInfo.InvariantCulture));
+                app.Do(() => osci.Close());
+                Assert.False(app.Invoke(() => osci.Visible || osci.IsDisposed));
+            }
+        }
     }
 }
