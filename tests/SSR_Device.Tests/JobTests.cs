@@ -426,5 +426,151 @@ namespace SSR_Device.Tests
                 Assert.False(app.Invoke(() => osci.Visible || osci.IsDisposed));
             }
         }
+
+        [Fact]
+        public void Job16_TradeshowRelaysLedAndXmas()
+        {
+            using (new BoardProcess("bluetooth", BtPort))
+            using (App app = new App())
+            {
+                app.Do(() => app.Get<RadioButton>("rb_IF_Bluetooth").Checked = true);
+                app.Do(() => app.Get<ComboBox>("cb_BluetoothDevices").SelectedItem = BtPort);
+                app.Click("btn_bluetooth_connect");
+                app.Click("btn_sscb_start_readout");
+                app.Click("btn_rel3_on");
+                app.Click("btn_rel5_on");
+                app.Click("btn_rel5_tgl");
+                Assert.True(App.WaitFor(() => app.Invoke(() => app.Get<Label>("lbl_StatusRelay3").BackColor == Color.LawnGreen && app.Get<Label>("lbl_StatusRelay5").BackColor == Color.DarkGray)));
+                app.Click("btn_rel3_off");
+                Assert.True(App.WaitFor(() => app.Invoke(() => app.Get<Label>("lbl_StatusRelay3").BackColor == Color.DarkGray)));
+                app.Scroll("tb_rgb_r", 255);
+                Assert.Equal("#FF0000", app.Invoke(() => app.Get<Label>("lbl_color").Text));
+                app.WaitLog("XMC-Msg: LED colour set to 255,0,0");
+                app.Click("btn_color_inc");
+                app.WaitLog("XMC-Msg: LED colour set to 1,0,0");
+                app.Click("btn_color1");
+                Assert.Equal("#000000", app.Invoke(() => app.Get<Label>("lbl_color").Text));
+                app.Scroll("tb_animSpeed", 7);
+                app.WaitLog("XMC-Msg: LED animation speed set to 7");
+                app.Click("btn_tradeshowmoderelax");
+                app.WaitLog("XMC-Msg: Tradeshow mode relax");
+                Image off = app.Invoke(() => app.Get<Button>("btn_xmas_onoff").Image);
+                app.Click("btn_xmas_onoff");
+                app.WaitLog("XMC-Msg: Xmas lights on");
+                Assert.NotSame(off, app.Invoke(() => app.Get<Button>("btn_xmas_onoff").Image));
+                app.Click("btn_sscb_stop_readout");
+            }
+        }
+
+        [Fact]
+        public void Job17_TestCommandsAndWhatUsbCanCannotCarry()
+        {
+            using (new BoardProcess("bluetooth", BtPort))
+            using (App app = new App())
+            {
+                app.Do(() => app.Get<RadioButton>("rb_IF_Bluetooth").Checked = true);
+                app.Do(() => app.Get<ComboBox>("cb_BluetoothDevices").SelectedItem = BtPort);
+                app.Click("btn_bluetooth_connect");
+                app.Click("btn_toggleLED");
+                app.WaitLog("XMC-Msg: LED toggled");
+                app.Click("btn_testCAN");
+                app.WaitLog("XMC-Msg: CAN test frame sent");
+                app.Click("btn_cangatewaytest");
+                app.WaitLog("CAN Frame error - Rx:05 BB CC DD 00 00 00 00");
+            }
+            using (Pty pty = new Pty(PtyCan))
+            using (App app = new App())
+            {
+                ConnectUsbCan(app, PtyCan);
+                app.Click("btn_toggleLED");
+                app.Click("btn_testCAN");
+                Assert.Equal(2, app.Log.Count(l => l.Contains("ERROR: Command not supported in USB2CAN Mode")));
+            }
+        }
+
+        static string HexFile(string name, params string[] records)
+        {
+            string path = Path.Combine(Path.GetTempPath(), name);
+            File.WriteAllLines(path, records.Concat(new[] { ":00000001FF" }));
+            return path;
+        }
+
+        static string Data(int offset, int count, byte fill)
+        {
+            string line = count.ToString("X2") + offset.ToString("X4") + "00" + string.Concat(Enumerable.Repeat(fill.ToString("X2"), count));
+            return ":" + line + "00";
+        }
+
+        [Fact]
+        public void Job18_FirmwareUpdateOverUsbCan()
+        {
+            string bootloader = HexFile("ssr_bootloader.hex", ":020000040C00EE", Data(0, 16, 0x11), Data(16, 16, 0x22), Data(32, 16, 0x33));
+            string main = HexFile("ssr_main.hex", ":020000040C00EE", Data(0, 16, 0xA1), Data(16, 16, 0xA2), ":020000040C02EC", Data(0, 16, 0xB1), ":020000040C03EB", Data(0x100, 16, 0xC1));
+            using (new BoardProcess("usbcan", CanPort))
+            using (App app = new App())
+            {
+                ConnectUsbCan(app, CanPort);
+                app.Click("btn_updateWindow");
+                FirmwareUpdate window = (FirmwareUpdate)app.Field("FirmwareUpdateWindow");
+                Func<string, Control> control = name => app.Invoke(() => window.Controls.Find(name, true)[0]);
+                app.Later(() => ((Button)control("btn_start")).PerformClick());
+                app.OnDialog(d => App.Press(d, "OK"));
+                Thread.Sleep(300);
+                Assert.False(app.Logged("BOOTLOADER"));
+                app.Do(() => control("tb_bootloaderFile").Text = bootloader);
+                app.Do(() => control("tb_mainFile").Text = main);
+                app.Do(() => ((Button)control("btn_start")).PerformClick());
+                Assert.False(app.Invoke(() => control("btn_start").Enabled));
+                app.WaitLog("BOOTLOADER: ACK received.");
+                app.WaitLog("BOOTLOADER: Bootloader ready...");
+                app.WaitLog("BOOTLOADER: Flash Erased");
+                app.WaitLog("BOOTLOADER: Main File sent succesfully", 30000);
+                Assert.True(App.WaitFor(() => app.Invoke(() => control("btn_start").Enabled)));
+                Assert.False(app.Logged("ERROR"));
+            }
+        }
+
+        [Fact]
+        public void Job19_LogEntriesAreStampedAndColoured()
+        {
+            using (App app = new App())
+            {
+                app.Do(() => app.Form.Log("plain"));
+                app.Do(() => app.Form.Log("careful", Main.LogType.WARNING));
+                app.Do(() => app.Form.Log("broken", Main.LogType.ERROR));
+                Assert.Matches(@"^\[\d\d:\d\d:\d\d\] - careful$", app.Log[1]);
+                ListBox log = app.Get<ListBox>("lb_log");
+                Color[] backgrounds = app.Invoke(() => Enumerable.Range(0, 3).Select(i =>
+                {
+                    using (Bitmap bitmap = new Bitmap(200, 20))
+                    using (Graphics g = Graphics.FromImage(bitmap))
+                    {
+                        DrawItemEventArgs e = new DrawItemEventArgs(g, log.Font, new Rectangle(0, 0, 200, 20), i, DrawItemState.None, Color.Black, Color.White);
+                        typeof(ListBox).GetMethod("OnDrawItem", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(log, new object[] { e });
+                        return bitmap.GetPixel(199, 19);
+                    }
+                }).ToArray());
+                Assert.Equal(Color.White.ToArgb(), backgrounds[0].ToArgb());
+                Assert.Equal(Color.Orange.ToArgb(), backgrounds[1].ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), backgrounds[2].ToArgb());
+            }
+        }
+
+        [Fact]
+        public void Job20_DeviceChangeRebuildsTheWinUsbList()
+        {
+            using (App app = new App("/dev/null"))
+            {
+                Environment.SetEnvironmentVariable("WINUSB_DEVICES", "/dev/null:/dev/zero");
+                app.Do(() =>
+                {
+                    object notifier = typeof(Main).Assembly.GetType("SSR_Device.DeviceChangeNotifier").GetField("mInstance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+                    Message m = Message.Create(((NativeWindow)notifier).Handle, 0x0219, (IntPtr)0x8000, IntPtr.Zero);
+                    object[] args = { m };
+                    typeof(NativeWindow).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(notifier, args);
+                });
+                Assert.Equal(new[] { "1 - WinUSB device /dev/null", "2 - WinUSB device /dev/zero" }, app.Invoke(() => app.Get<ComboBox>("cb_USBDevices").Items.Cast<string>().ToArray()));
+            }
+        }
     }
 }
