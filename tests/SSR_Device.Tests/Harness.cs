@@ -175,7 +175,7 @@ namespace SSR_Device.Tests
             Stopwatch watch = Stopwatch.StartNew();
             while (got.Count < count && watch.ElapsedMilliseconds < ms)
             {
-                long[] fds = { master | (1L << 32) };
+                long[] fds = { (uint)master | (1L << 32) };
                 if (poll(fds, 1, 50) <= 0) continue;
                 int n = read(master, b, (IntPtr)(count - got.Count));
                 if (n > 0) got.AddRange(b.Take(n));

@@ -141,13 +141,13 @@ namespace SSR_Device.Tests
             }
         }
 
-        const string PtyBt = "/dev/ttyUSB92";
-        const string PtyCan = "/dev/ttyUSB93";
+        internal const string PtyBt = "/dev/ttyUSB92";
+        internal const string PtyCan = "/dev/ttyUSB93";
 
         /// <summary>
         /// Connects over Bluetooth to the pty and drains the requests sent on connect.
         /// </summary>
-        static void ConnectBluetooth(App app, Pty pty)
+        internal static void ConnectBluetooth(App app, Pty pty)
         {
             app.Do(() => app.Get<RadioButton>("rb_IF_Bluetooth").Checked = true);
             app.Do(() => app.Get<ComboBox>("cb_BluetoothDevices").SelectedItem = pty.Link);
@@ -155,7 +155,7 @@ namespace SSR_Device.Tests
             Assert.Equal(64, pty.Read(64).Length);
         }
 
-        static void ConnectUsbCan(App app, string port)
+        internal static void ConnectUsbCan(App app, string port)
         {
             app.Do(() => app.Get<ComboBox>("cb_usbcandevices").SelectedItem = port);
             app.Click("btn_USBCANConnect");
@@ -197,7 +197,7 @@ namespace SSR_Device.Tests
             }
         }
 
-        static decimal Value(App app, string name) => app.Invoke(() => app.Get<DataGridView>("dataGridAmeasVal").Rows.Cast<DataGridViewRow>().Where(r => (string)r.Cells["Name"].Value == name).Select(r => (decimal)r.Cells["Value"].Value).Single());
+        internal static decimal Value(App app, string name) => app.Invoke(() => app.Get<DataGridView>("dataGridAmeasVal").Rows.Cast<DataGridViewRow>().Where(r => (string)r.Cells["Name"].Value == name).Select(r => (decimal)r.Cells["Value"].Value).Single());
 
         [Fact]
         public void Job08_ReadoutFollowsTheBreaker()
@@ -378,7 +378,7 @@ namespace SSR_Device.Tests
             }
         }
 
-        static byte[] Status(int vin, int current, int tj, byte state = 0x67, byte relays = 0)
+        internal static byte[] Status(int vin, int current, int tj, byte state = 0x67, byte relays = 0)
         {
             byte[] f = new byte[39];
             f[0] = 0x24;
@@ -488,14 +488,14 @@ namespace SSR_Device.Tests
             }
         }
 
-        static string HexFile(string name, params string[] records)
+        internal static string HexFile(string name, params string[] records)
         {
             string path = Path.Combine(Path.GetTempPath(), name);
             File.WriteAllLines(path, records.Concat(new[] { ":00000001FF" }));
             return path;
         }
 
-        static string Data(int offset, int count, byte fill)
+        internal static string Data(int offset, int count, byte fill)
         {
             string line = count.ToString("X2") + offset.ToString("X4") + "00" + string.Concat(Enumerable.Repeat(fill.ToString("X2"), count));
             return ":" + line + "00";
