@@ -6,7 +6,6 @@
 // It keeps the breaker's state (switch, relays, trip curve, configuration) and answers from it.
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 
@@ -14,24 +13,8 @@ namespace Board
 {
     class Board
     {
-        const int O_RDWR = 2;
-        const int O_NOCTTY = 0x100;
-
-        [DllImport("libc", SetLastError = true)] static extern int posix_openpt(int flags);
-        [DllImport("libc")] static extern int grantpt(int fd);
-        [DllImport("libc")] static extern int unlockpt(int fd);
-        [DllImport("libc")] static extern IntPtr ptsname(int fd);
-        [DllImport("libc")] static extern int open(string path, int flags);
-        [DllImport("libc")] static extern int tcgetattr(int fd, byte[] termios);
-        [DllImport("libc")] static extern void cfmakeraw(byte[] termios);
-        [DllImport("libc")] static extern int tcsetattr(int fd, int action, byte[] termios);
-        [DllImport("libc")] static extern int symlink(string target, string link);
-        [DllImport("libc")] static extern int read(int fd, byte[] buffer, IntPtr count);
-        [DllImport("libc")] static extern int write(int fd, byte[] buffer, IntPtr count);
-
         readonly string transport;
-        int pty;
-        readonly object sendLock = new object();
+        Pty pty;
         readonly DateTime started = DateTime.Now;
 
         // breaker state
@@ -76,42 +59,25 @@ namespace Board
             return 0;
         }
 
-        /// <summary>
-        /// Makes the pty, keeps its slave side open so it lives across the program's connects, and
-        /// links it at the path given.
-        /// </summary>
         void Open(string link)
         {
-            pty = posix_openpt(O_RDWR | O_NOCTTY);
-            grantpt(pty);
-            unlockpt(pty);
-            string slave = Marshal.PtrToStringAnsi(ptsname(pty));
-            int keep = open(slave, O_RDWR | O_NOCTTY);
-            byte[] termios = new byte[256];
-            tcgetattr(keep, termios);
-            cfmakeraw(termios);
-            tcsetattr(keep, 0, termios);
-            if (symlink(slave, link) != 0) throw new Exception("Cannot link " + link);
+            pty = new Pty(link);
             new Thread(Periodic) { IsBackground = true }.Start();
         }
 
         byte ReadByte()
         {
-            byte[] b = new byte[1];
-            while (read(pty, b, (IntPtr)1) != 1) Thread.Sleep(10);
-            return b[0];
+            return pty.Read(1, -1)[0];
         }
 
         byte[] ReadBytes(int count)
         {
-            byte[] data = new byte[count];
-            for (int i = 0; i < count; i++) data[i] = ReadByte();
-            return data;
+            return pty.Read(count, -1);
         }
 
         void Send(byte[] data)
         {
-            lock (sendLock) write(pty, data, (IntPtr)data.Length);
+            pty.Write(data);
         }
 
         void Run()

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using SSR_Device;
@@ -124,72 +123,6 @@ namespace SSR_Device.Tests
                 Form.Dispose();
             });
             Thread.Sleep(100);
-        }
-    }
-
-    /// <summary>
-    /// A pseudo-terminal linked at a path: the far end of a port the program opens.
-    /// </summary>
-    public sealed class Pty : IDisposable
-    {
-        [DllImport("libc")] static extern int posix_openpt(int flags);
-        [DllImport("libc")] static extern int grantpt(int fd);
-        [DllImport("libc")] static extern int unlockpt(int fd);
-        [DllImport("libc")] static extern IntPtr ptsname(int fd);
-        [DllImport("libc")] static extern int open(string path, int flags);
-        [DllImport("libc")] static extern int close(int fd);
-        [DllImport("libc")] static extern int tcgetattr(int fd, byte[] termios);
-        [DllImport("libc")] static extern void cfmakeraw(byte[] termios);
-        [DllImport("libc")] static extern int tcsetattr(int fd, int action, byte[] termios);
-        [DllImport("libc")] static extern int symlink(string target, string link);
-        [DllImport("libc")] static extern int read(int fd, byte[] buffer, IntPtr count);
-        [DllImport("libc")] static extern int write(int fd, byte[] buffer, IntPtr count);
-        [DllImport("libc")] static extern int poll(long[] fds, uint nfds, int timeout);
-
-        readonly int master, keep;
-        public readonly string Link;
-
-        public Pty(string link)
-        {
-            Link = link;
-            master = posix_openpt(0x102);
-            grantpt(master);
-            unlockpt(master);
-            string slave = Marshal.PtrToStringAnsi(ptsname(master));
-            keep = open(slave, 0x102);
-            byte[] termios = new byte[256];
-            tcgetattr(keep, termios);
-            cfmakeraw(termios);
-            tcsetattr(keep, 0, termios);
-            File.Delete(link);
-            symlink(slave, link);
-        }
-
-        /// <summary>
-        /// The bytes that came within the time, at most count.
-        /// </summary>
-        public byte[] Read(int count, int ms = 3000)
-        {
-            List<byte> got = new List<byte>();
-            byte[] b = new byte[count];
-            Stopwatch watch = Stopwatch.StartNew();
-            while (got.Count < count && watch.ElapsedMilliseconds < ms)
-            {
-                long[] fds = { (uint)master | (1L << 32) };
-                if (poll(fds, 1, 50) <= 0) continue;
-                int n = read(master, b, (IntPtr)(count - got.Count));
-                if (n > 0) got.AddRange(b.Take(n));
-            }
-            return got.ToArray();
-        }
-
-        public void Write(params byte[] data) => write(master, data, (IntPtr)data.Length);
-
-        public void Dispose()
-        {
-            close(keep);
-            close(master);
-            File.Delete(Link);
         }
     }
 

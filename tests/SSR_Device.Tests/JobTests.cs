@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using CodeArtEng.Gauge;
+using Board;
 using Xunit;
 
 namespace SSR_Device.Tests
@@ -110,10 +111,7 @@ namespace SSR_Device.Tests
             using (new BoardProcess("bluetooth", BtPort))
             using (App app = new App())
             {
-                app.Do(() => app.Get<RadioButton>("rb_IF_Bluetooth").Checked = true);
-                app.Do(() => app.Get<ComboBox>("cb_BluetoothDevices").SelectedItem = BtPort);
-                app.Click("btn_bluetooth_connect");
-                app.WaitLog("MCU Board Connected on Port: " + BtPort);
+                ConnectBluetooth(app, BtPort);
                 app.WaitLog("XMC Board connected successful - v1.2.0");
                 app.WaitLog("Firmware Version: v1.3.0");
                 app.WaitLog("TripCurve Received");
@@ -144,14 +142,20 @@ namespace SSR_Device.Tests
         internal const string PtyBt = "/dev/ttyUSB92";
         internal const string PtyCan = "/dev/ttyUSB93";
 
+        internal static void ConnectBluetooth(App app, string port)
+        {
+            app.Do(() => app.Get<RadioButton>("rb_IF_Bluetooth").Checked = true);
+            app.Do(() => app.Get<ComboBox>("cb_BluetoothDevices").SelectedItem = port);
+            app.Click("btn_bluetooth_connect");
+            app.WaitLog("MCU Board Connected on Port: " + port);
+        }
+
         /// <summary>
-        /// Connects over Bluetooth to the pty and drains the requests sent on connect.
+        /// Connects over Bluetooth to the pty and drains the four requests sent on connect.
         /// </summary>
         internal static void ConnectBluetooth(App app, Pty pty)
         {
-            app.Do(() => app.Get<RadioButton>("rb_IF_Bluetooth").Checked = true);
-            app.Do(() => app.Get<ComboBox>("cb_BluetoothDevices").SelectedItem = pty.Link);
-            app.Click("btn_bluetooth_connect");
+            ConnectBluetooth(app, pty.Link);
             Assert.Equal(64, pty.Read(64).Length);
         }
 
@@ -205,9 +209,7 @@ namespace SSR_Device.Tests
             using (new BoardProcess("bluetooth", BtPort))
             using (App app = new App())
             {
-                app.Do(() => app.Get<RadioButton>("rb_IF_Bluetooth").Checked = true);
-                app.Do(() => app.Get<ComboBox>("cb_BluetoothDevices").SelectedItem = BtPort);
-                app.Click("btn_bluetooth_connect");
+                ConnectBluetooth(app, BtPort);
                 app.WaitLog("TripCurve Received");
                 app.Click("btn_sscb_on");
                 app.Click("btn_relay_close");
@@ -433,9 +435,7 @@ namespace SSR_Device.Tests
             using (new BoardProcess("bluetooth", BtPort))
             using (App app = new App())
             {
-                app.Do(() => app.Get<RadioButton>("rb_IF_Bluetooth").Checked = true);
-                app.Do(() => app.Get<ComboBox>("cb_BluetoothDevices").SelectedItem = BtPort);
-                app.Click("btn_bluetooth_connect");
+                ConnectBluetooth(app, BtPort);
                 app.Click("btn_sscb_start_readout");
                 app.Click("btn_rel3_on");
                 app.Click("btn_rel5_on");
@@ -468,9 +468,7 @@ namespace SSR_Device.Tests
             using (new BoardProcess("bluetooth", BtPort))
             using (App app = new App())
             {
-                app.Do(() => app.Get<RadioButton>("rb_IF_Bluetooth").Checked = true);
-                app.Do(() => app.Get<ComboBox>("cb_BluetoothDevices").SelectedItem = BtPort);
-                app.Click("btn_bluetooth_connect");
+                ConnectBluetooth(app, BtPort);
                 app.Click("btn_toggleLED");
                 app.WaitLog("XMC-Msg: LED toggled");
                 app.Click("btn_testCAN");

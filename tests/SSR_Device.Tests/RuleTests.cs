@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using CodeArtEng.Gauge;
+using Board;
 using Xunit;
 
 namespace SSR_Device.Tests
