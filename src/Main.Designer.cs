@@ -1038,7 +1038,6 @@ namespace SSR_Device
             // 
             this.dataGridAmeasVal.AllowUserToAddRows = false;
             this.dataGridAmeasVal.AllowUserToDeleteRows = false;
-            this.dataGridAmeasVal.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             this.dataGridAmeasVal.ColumnHeadersHeight = 20;
             this.dataGridAmeasVal.ReadOnly = true;
             this.dataGridAmeasVal.RowHeadersVisible = false;

@@ -263,8 +263,8 @@ namespace SSR_Device.Tests
                 // Until readout is started, the window returns to idle after each frame; the
                 // gauges and the state keep what the frame showed.
                 Assert.True(App.WaitFor(() => app.Invoke(() => app.Get<TextBox>("tb_sscb_state").Text) == "SSCB_State_OFF"));
-                Assert.InRange(app.Invoke(() => app.Get<CircularGauge>("gauge_sscb_V_in").Value), 225, 235);
-                Assert.InRange(app.Invoke(() => app.Get<CircularGauge>("gauge_tj1").Value), 25, 35);
+                Assert.InRange(app.Invoke(() => app.Get<NumericUpDown>("num_VIN_avg").Value), 229m, 231m);
+                Assert.InRange(app.Invoke(() => app.Get<CircularGauge>("gauge_tj1").Value), 29, 31);
             }
         }
 
