@@ -97,6 +97,8 @@ namespace SSR_Device.Tests
                 app.Click("btn_disconnect");
                 app.WaitLog("XMC Board Disconnected");
                 Assert.True(app.Invoke(() => app.Get<Button>("btn_connect").Enabled));
+                app.Click("btn_connect");
+                Assert.True(App.WaitFor(() => app.Log.Count(l => l.Contains("XMC Board connected successful")) == 2));
             }
             using (App app = new App())
             {
@@ -118,6 +120,8 @@ namespace SSR_Device.Tests
                 app.Click("btn_bluetooth_disconnect");
                 app.WaitLog("Disconnected");
                 Assert.True(app.Invoke(() => app.Get<Button>("btn_bluetooth_connect").Enabled));
+                app.Click("btn_bluetooth_connect");
+                Assert.True(App.WaitFor(() => app.Log.Count(l => l.Contains("TripCurve Received")) == 2));
             }
         }
 
