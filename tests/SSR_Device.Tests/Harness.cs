@@ -70,7 +70,7 @@ namespace SSR_Device.Tests
         public void Raise(string control, string method, EventArgs e) => Do(() =>
         {
             Control c = Get<Control>(control);
-            c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() == typeof(EventArgs) ? typeof(EventArgs) : e.GetType() }, null).Invoke(c, new object[] { e });
+            c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
         });
 
         public void Scroll(string trackBar, int value)
