@@ -13,7 +13,8 @@ bin=$PWD/tests/SSR_Device.Tests/bin/Debug/net48
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner=$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
 set +e
-LD_PRELOAD=$bin/libserialshim.so xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" "$bin/SSR_Device.Tests.exe" -noshadow > /tmp/ssr_tests.log 2>&1
+# The tests run in a process started as the program is with /tradeshow (see tests/.../Child.cs).
+LD_PRELOAD=$bin/libserialshim.so xvfb-run -a -s "-screen 0 1600x1000x24" mono "$bin/SSR_Device.Tests.exe" /tradeshow xunit "$runner" "$bin/SSR_Device.Tests.exe" -noshadow > /tmp/ssr_tests.log 2>&1
 status=$?
 cat /tmp/ssr_tests.log
 totals=$(grep -oE 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' /tmp/ssr_tests.log | tail -1 | grep -oE '[0-9]+' | tr '\n' ' ')

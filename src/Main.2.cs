@@ -213,7 +213,7 @@ namespace SSR_Device
 
                     // Bits 0-4 of byte 2 hold the state (0-31), and bits 5-7 are the switch, relay
                     // and error flags.
-                    try { tb_sscb_state.Text = Enum.GetName(typeof(SSCBStates), ReceiveData[2] & 0x1F); }//state
+                    try { tb_sscb_state.Text = Enum.GetName(typeof(SSCBStates), ReceiveData[2] & 0x1F) ?? "SSC State unknown"; }//state
                     catch { tb_sscb_state.Text = "SSC State unknown"; }
                     Relay_Ind_SetBoxColor(lbl_SwitchStatus,(ReceiveData[2] & (1 << 5)) != 0); //Switch State
 
@@ -391,12 +391,13 @@ namespace SSR_Device
 
                     // Utilization arrives in tenths, so 455 becomes 45.5.
                     tmp_val = (decimal)BitConverter.ToUInt16(ReceiveData, 37) / 10;
-                    if (tmp_val != 0)
+                    if (tmp_val != 0 && AMEAS_V_CURRENT.Value > 0 && AMEAS_V_CURRENT.Value != num_trip_ibreak.Value * num_trip_overdrive.Value)
                     {
                         // The marker Y is intbreak / (I − ibreak·overdrive)² · utilization / 100,
                         // using the current from this frame. For example, 1000 / (30 − 10·1.2)² ·
                         // 45.5 / 100 is about 1.40. The series is cleared first so only one point
-                        // shows.
+                        // shows. No point shows at I = 0, which the logarithmic axis cannot show,
+                        // nor at I = ibreak·overdrive, where the time has no value.
                         decimal util = num_trip_intbreak.Value / ((decimal)Math.Pow((double)(AMEAS_V_CURRENT.Value - (num_trip_ibreak.Value * num_trip_overdrive.Value)), 2d)) * tmp_val / 100;
                         chart_trip.Series["OVL_util"].Points.Clear();
                         chart_trip.Series["OVL_util"].Points.AddXY(AMEAS_V_CURRENT.Value, util);

@@ -360,9 +360,10 @@ namespace SSR_Device
             decimal x = 0;
             for (int i = 1; i < i_t.Length; i++)
             {
-                // At or above the instantaneous threshold the trip time is drawn as 0.
+                // At or above the instantaneous threshold the trip time is drawn as 0.02 s, as in
+                // DrawFuseChartAdvance, since the logarithmic Y axis cannot show 0.
                 if (i >= ocdthr)
-                    i_t[i] = 0;
+                    i_t[i] = 0.02m;
                 else if (i <= ibreak * ovrdrv)
                     i_t[i] = 15000;
                 else

@@ -84,7 +84,7 @@ namespace SSR_Device
                 // every later tick.
                 if (!ReadoutTimeout)
                 {
-                    GUI_SetToIdle();
+                    this.Invoke((MethodInvoker)GUI_SetToIdle);
                     this.Invoke((MethodInvoker)(() => Log("WARNING: Readout Communication lost", LogType.WARNING)));
                 }
                 ReadoutTimeout = true;
@@ -116,11 +116,11 @@ namespace SSR_Device
                 // cast throw OverflowException, which the catch below reports.
                 XMCDevice.SSCB_SetTripChar(0, (byte)num_trip_ibreak.Value, (byte)(num_trip_RMSslow.Value * 10), t, (byte)(num_trip_RMSfast.Value * 10), (ushort)num_trip_intbreak.Value, (byte)(num_trip_overdrive.Value * 100));
                 Log("TripChart sent to MCU");
+                lbl_tripchart_nosync.Visible = false;
             } catch (Exception)
             {
                 Log("ERROR: Error in Configuration - Cannot load", LogType.ERROR);
             }
-            lbl_tripchart_nosync.Visible = false;
         }
 
         private void SSCB_ConfigChanged(object sender, EventArgs e)

@@ -397,7 +397,7 @@ namespace SSR_Device
             // WS_EX_COMPOSITED makes Windows paint the panel and its child windows bottom-to-top
             // with double buffering, which reduces flicker while the gauges redraw. Reading Handle
             // here forces the window handles to be created.
-            int style = NativeWinAPI.GetWindowLong(this.Handle, NativeWinAPI.GWL_EXSTYLE);
+            int style = NativeWinAPI.GetWindowLong(panel1.Handle, NativeWinAPI.GWL_EXSTYLE);
             style |= NativeWinAPI.WS_EX_COMPOSITED;
             NativeWinAPI.SetWindowLong(panel1.Handle, NativeWinAPI.GWL_EXSTYLE, style);
         }
@@ -430,18 +430,15 @@ namespace SSR_Device
 
             // check if tradeshow parameter is used
             string[] cmdline_args = System.Environment.GetCommandLineArgs();
-            if (cmdline_args.Length > 1)
+            // args[0] is the program path, so args[1] is the first user argument. The match is
+            // exact and case-sensitive; any other argument hides the tradeshow parts as none does.
+            if (cmdline_args.Length > 1 && cmdline_args[1] == "/tradeshow")
             {
-                // args[0] is the program path, so args[1] is the first user argument. The match is
-                // exact and case-sensitive.
-                if (cmdline_args[1] == "/tradeshow")
-                {
-                    Log("Tradeshow Mode active");
-                    // The raised limits apply only in tradeshow mode. Otherwise the designer
-                    // maximums stay.
-                    tb_OCDneg_thr_A.Maximum = 400;
-                    tb_OCDpos_thr_A.Maximum = 400;
-                }
+                Log("Tradeshow Mode active");
+                // The raised limits apply only in tradeshow mode. Otherwise the designer
+                // maximums stay.
+                tb_OCDneg_thr_A.Maximum = 400;
+                tb_OCDpos_thr_A.Maximum = 400;
             }
             else
             {
@@ -568,6 +565,9 @@ namespace SSR_Device
             cb_USBDevices.Items.Clear();
             // Text is reset as well so a removed device name does not stay in the edit box.
             cb_USBDevices.Text = "";
+            // The serial port lists are rebuilt too, so no port is listed twice.
+            cb_BluetoothDevices.Items.Clear();
+            cb_usbcandevices.Items.Clear();
             UpdateDevicesList();
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Windows Forms Chart (System.Windows.Forms.DataVisualization.Charting), which no
 // registry here serves and which Mono implements only in part. It holds chart areas and series and
-// draws lines, splines and points on linear or logarithmic axes: only what this project calls.
+// draws lines, splines and points on linear or logarithmic axes: only what this project calls. Like
+// the real one, it refuses to paint a zero or negative value on a logarithmic axis.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -275,6 +276,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Rectangle plot = new Rectangle(60, 10, Width - 85, Height - 40);
             if (plot.Width < 10 || plot.Height < 10) return;
             Axis ax = ChartAreas[0].AxisX, ay = ChartAreas[0].AxisY;
+            foreach (Series s in Series)
+                foreach (DataPoint p in s.Points)
+                    if (s.Enabled && ((ax.IsLogarithmic && p.XValue <= 0) || (ay.IsLogarithmic && p.YValues[0] <= 0)))
+                        throw new InvalidOperationException("Series " + s.Name + " has a zero or negative value on a logarithmic axis.");
             double[] rx = ax.Range(), ry = ay.Range();
             Func<Axis, double[], double, int, int, float> map = (a, r, v, from, size) =>
             {

@@ -7,12 +7,20 @@ namespace SSR_Device.Tests
     /// <summary>
     /// Run as its own process (the tradeshow test starts it): calls the program's Program.Main
     /// with this process's arguments and prints what the main window shows, then closes it.
+    /// With the arguments "/tradeshow xunit RUNNER ARGS..." (test.sh) it runs the xunit console
+    /// runner instead, so that the windows the tests make see the command line of a /tradeshow
+    /// start.
     /// </summary>
     static class Child
     {
         [STAThread]
         static int Main(string[] args)
         {
+            if (args.Length > 2 && args[1] == "xunit")
+            {
+                AppDomainSetup setup = new AppDomainSetup { ApplicationBase = System.IO.Path.GetDirectoryName(args[2]) };
+                return AppDomain.CreateDomain("xunit", null, setup).ExecuteAssembly(args[2], args.Skip(3).ToArray());
+            }
             Application.Idle += Report;
             typeof(SSR_Device.Main).Assembly.EntryPoint.Invoke(null, null);
             return 0;

@@ -81,6 +81,15 @@ namespace SSR_Device.Tests
 
         public void Receive(params byte[] frame) => Do(() => Form.DataReceivedMethod(frame));
 
+        /// <summary>
+        /// Paints the control as the screen would; throws what its painting throws.
+        /// </summary>
+        public void Paint(string control) => Do(() =>
+        {
+            Control c = Get<Control>(control);
+            using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(c.Width, c.Height)) c.DrawToBitmap(b, new System.Drawing.Rectangle(0, 0, c.Width, c.Height));
+        });
+
         public List<string> Log => Invoke(() => Get<ListBox>("lb_log").Items.Cast<Main.LogObject>().Select(o => o.text).ToList());
         public bool Logged(string text) => Log.Any(l => l.Contains(text));
 

@@ -331,7 +331,8 @@ namespace SSR_Device.Tests
                 app.Do(() => app.Get<NumericUpDown>("num_trip_RMSslow_duration").Value = 110);
                 Assert.Equal(120m, app.Invoke(() => app.Get<NumericUpDown>("num_trip_RMSslow_duration").Value));
                 app.Do(() => app.Get<RadioButton>("rb_BreakRef_32A").Checked = true);
-                Assert.Equal(0, app.Invoke(() => chart.Series["Fuse_LSL"].Points.First(p => p.XValue == 96).YValues[0]));
+                Assert.Equal(0.02, app.Invoke(() => chart.Series["Fuse_LSL"].Points.First(p => p.XValue == 96).YValues[0]));
+                app.Paint("chart_trip");
                 app.Click("btn_sscb_sendTripCurve");
                 Assert.Equal(Frame(0x23, 0, 0x0F, 20, 80, 6, 80, 0x03, 0xE8, 145), pty.Read(16));
                 app.WaitLog("TripChart sent to MCU");
@@ -537,12 +538,13 @@ namespace SSR_Device.Tests
         {
             using (App app = new App())
             {
+                int start = app.Log.Count;
                 app.Do(() => app.Form.Log("plain"));
                 app.Do(() => app.Form.Log("careful", Main.LogType.WARNING));
                 app.Do(() => app.Form.Log("broken", Main.LogType.ERROR));
-                Assert.Matches(@"^\[\d\d:\d\d:\d\d\] - careful$", app.Log[1]);
+                Assert.Matches(@"^\[\d\d:\d\d:\d\d\] - careful$", app.Log[start + 1]);
                 ListBox log = app.Get<ListBox>("lb_log");
-                Color[] backgrounds = app.Invoke(() => Enumerable.Range(0, 3).Select(i =>
+                Color[] backgrounds = app.Invoke(() => Enumerable.Range(start, 3).Select(i =>
                 {
                     using (Bitmap bitmap = new Bitmap(200, 20))
                     using (Graphics g = Graphics.FromImage(bitmap))

@@ -56,6 +56,20 @@ namespace SSR_Device.Tests
                 app.Receive(JobTests.Status(23000, 1000, 2602));
                 Assert.Equal(1m, JobTests.Value(app, "AMEAS_Vtemp1"));
                 Assert.Equal(0m, JobTests.Value(app, "AMEAS_Vtemp3"));
+
+                // Utilization 45.5 % at the knee current 16 A * 1.45 and at no current: no point
+                // on the trip chart, and the rest of the frame is still read.
+                foreach (int current in new[] { 2320, 0 })
+                {
+                    byte[] frame = JobTests.Status(23000, current, 2602);
+                    frame[37] = 0xC7;
+                    frame[38] = 0x01;
+                    app.Receive(frame);
+                    Assert.Equal(50m, JobTests.Value(app, "AMEAS_Frequency"));
+                    Assert.Equal(45.5m, JobTests.Value(app, "OVL_utilization"));
+                    Assert.Equal(0, app.Invoke(() => app.Get<Chart>("chart_trip").Series["OVL_util"].Points.Count));
+                    app.Paint("chart_trip");
+                }
             }
         }
 
@@ -64,11 +78,12 @@ namespace SSR_Device.Tests
         {
             using (App app = new App())
             {
+                int start = app.Log.Count;
                 app.Receive(0x02, 1, 2, 3, 0, 0, 0);
                 app.Receive(0x01, (byte)'h', (byte)'i');
                 app.Receive(0x23, 0, 0x03, 0x04, 0x00, 0, 0, 0, 0, 0);
                 app.Receive(0x23, 0, 0x42, 0x01, 0x02, 0, 0, 0, 0, 0xFF);
-                Assert.Equal(new[] { "XMC Board connected successful - v1.2.3", "XMC-Msg: hi", "CAN Frame error - Rx:42 01 02 00 00 00 00 FF " }, app.Log.Select(l => l.Substring(13)).ToArray());
+                Assert.Equal(new[] { "XMC Board connected successful - v1.2.3", "XMC-Msg: hi", "CAN Frame error - Rx:42 01 02 00 00 00 00 FF " }, app.Log.Skip(start).Select(l => l.Substring(13)).ToArray());
             }
         }
 
@@ -89,7 +104,7 @@ namespace SSR_Device.Tests
                 app.Scroll("tb_trip_RMS_slow", 100);
                 Assert.Equal(8m, app.Invoke(() => app.Get<NumericUpDown>("num_trip_RMSslow").Value));
                 Series lsl = app.Invoke(() => app.Get<Chart>("chart_trip").Series["Fuse_LSL"]);
-                Assert.Equal(0, app.Invoke(() => lsl.Points.First(p => p.XValue == 48).YValues[0]));
+                Assert.Equal(0.02, app.Invoke(() => lsl.Points.First(p => p.XValue == 48).YValues[0]));
                 Assert.Equal(15000, app.Invoke(() => lsl.Points.First(p => p.XValue == 19).YValues[0]));
             }
         }
