@@ -3,6 +3,7 @@ using Microsoft.Win32;
 using System;
 using System.CodeDom;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Windows.Forms;
 
 using System.Threading;
@@ -81,7 +82,7 @@ namespace SSR_Device
         /// </summary>
         byte[] SSCB_StatusReceiveFrame = new byte[39];
 
-        public bool BootloadInitWait = false;
+        public volatile bool BootloadInitWait = false;
         int BootLDFramecount = 0;
 
         public USBCANIF(Main myForm, Dictionary<USBIF.USBCMD, ushort> CmdDataBytes)
@@ -132,7 +133,8 @@ namespace SSR_Device
                     {
                         if (MySerialPort.BytesToRead > 0)
                         {
-                            MySerialPort.Read(ReceiveBuffer, 0, 2);
+                            // Read returns what has arrived, which can be one byte only.
+                            if (MySerialPort.Read(ReceiveBuffer, 0, 2) < 2) MySerialPort.Read(ReceiveBuffer, 1, 1);
 
                             indexptr = 2;
                             // Frames are located two bytes at a time, and a pair not starting with
@@ -157,7 +159,7 @@ namespace SSR_Device
 
                                         if (numberofdatabytes == 0)
                                         {
-                                            if (ReceiveBuffer[2] == 0x04)
+                                            if (ReceiveData[2] == 0x04)
                                             {
                                                 // Map to Receive Callback
                                                 try
@@ -228,6 +230,10 @@ namespace SSR_Device
         /// </summary>
         private void USBCAN_RxConverter(byte[] ReceiveData)
         {
+            // A frame with fewer than eight data bytes is taken with zeros in their place.
+            byte[] PaddedFrame = new byte[13];
+            Array.Copy(ReceiveData, PaddedFrame, Math.Min(ReceiveData.Length - 1, 12));
+            ReceiveData = PaddedFrame;
             //Convert
             byte[] ConvertedFrame = new byte[16];
             // A first data byte of 0x04 marks a status chunk. Data byte 1 is the chunk index 0-5,
@@ -634,7 +640,7 @@ namespace SSR_Device
             }));
 
 
-            StreamReader sr = new StreamReader(BootloaderFilePath);
+            using StreamReader sr = new StreamReader(BootloaderFilePath);
             int lineCount = File.ReadAllLines(BootloaderFilePath).Length;
             int linecounter = 0;
             int framecounter = 0;
@@ -711,10 +717,7 @@ namespace SSR_Device
             // After the last record, this waits for the next non-status frame from the reader.
             BootloadInitWait = true;
             
-            while(BootloadInitWait)
-            {
-
-            }
+            XMC_BootloaderWaitAnswer();
             myFormControl.Invoke(new MethodInvoker(delegate
             {
                 myFormControl.Log("BOOTLOADER: Bootloader ready...");
@@ -722,6 +725,20 @@ namespace SSR_Device
 
             sr.Close();
         }
+        /// <summary>
+        /// Blocks until the reader clears BootloadInitWait. Throws TimeoutException when the board
+        /// has not answered within 30 seconds.
+        /// </summary>
+        void XMC_BootloaderWaitAnswer()
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (BootloadInitWait)
+            {
+                if (watch.ElapsedMilliseconds > 30000) throw new TimeoutException("No answer from the bootloader");
+                Thread.Sleep(1);
+            }
+        }
+
         byte hexStrToByte(String s, int offset)
         {
             return byte.Parse(s.Substring(offset, 2), System.Globalization.NumberStyles.HexNumber);
@@ -791,10 +808,7 @@ namespace SSR_Device
             // then blocks until the reader clears it.
             BootloadInitWait = true;
             XMC_BootloaderSendCommand((byte)0xC5);
-            while (BootloadInitWait)
-            {
-
-            }
+            XMC_BootloaderWaitAnswer();
 
             myFormControl.Invoke(new MethodInvoker(delegate
             {
@@ -844,7 +858,7 @@ namespace SSR_Device
          
 
 
-            StreamReader sr = new StreamReader(BootloaderFilePath);
+            using StreamReader sr = new StreamReader(BootloaderFilePath);
             int lineCount = File.ReadAllLines(BootloaderFilePath).Length;
             int linecounter = 0;
             uint OffsetBase = 0;
@@ -942,13 +956,14 @@ namespace SSR_Device
 
             // Each sector's page count goes out as pages minus one, rounded up. Example: a pointer
             // of 4660 gives 18.2, ceiling 19, sent as 18. A full 64 KiB buffer gives 255, the
-            // largest value a byte holds. An empty sector gives -1, and converting that decimal to
-            // byte throws OverflowException.
+            // largest value a byte holds. The count cannot say that a sector is empty, so an empty
+            // sector is sent as one page of zeros.
             byte pagecounter;
             int loadcounter;
 
             // 1. configure startup Sector A
 
+            if (ptrDataBufferA == 0) ptrDataBufferA = 1;   // an empty sector goes out as one page of zeros
             pagecounter = (byte)(Math.Ceiling((decimal)ptrDataBufferA / 256) - 1);
             XMC_BootloaderSendCommand((byte)0xC3, (byte)pagecounter);
             Thread.Sleep(10);
@@ -958,8 +973,8 @@ namespace SSR_Device
             // page. For that frame the flag is raised before the write, so an acknowledgement that
             // arrives at once is not missed. The loop then blocks until the reader clears the
             // flag. Example: ptrDataBufferA = 0x100 sends offsets 0 to 0xF8, which is 32 frames
-            // and one wait.
-            for (int limitcounter = 0; limitcounter <= ptrDataBufferA-8; limitcounter = limitcounter + 8)
+            // and one wait. A last group shorter than 8 bytes goes out with the zeros after it.
+            for (int limitcounter = 0; limitcounter < ptrDataBufferA; limitcounter = limitcounter + 8)
             {
                 loadcounter++;
                 if(loadcounter % 32 == 0)
@@ -968,10 +983,7 @@ namespace SSR_Device
 
                     XMC_FlasherLoadData(DataBufferA, limitcounter);
 
-                    while (BootloadInitWait)
-                    {
-
-                    }
+                    XMC_BootloaderWaitAnswer();
                 }
 
                 else
@@ -989,10 +1001,7 @@ namespace SSR_Device
                     BootloadInitWait = true;                    
                     XMC_FlasherLoadData(DataBuffer, 0);
 
-                    while (BootloadInitWait)
-                    {
-
-                    }
+                    XMC_BootloaderWaitAnswer();
                 }
 
                 else
@@ -1003,6 +1012,7 @@ namespace SSR_Device
 
             // 2. configure startup Sector B
 
+            if (ptrDataBufferB == 0) ptrDataBufferB = 1;   // an empty sector goes out as one page of zeros
             pagecounter = (byte)(Math.Ceiling((decimal)ptrDataBufferB / 256) - 1);
             // Sector B repeats sector A's sequence: page count, 32-frame pages with a wait on
             // each, then zero padding.
@@ -1010,7 +1020,7 @@ namespace SSR_Device
             Thread.Sleep(10);
 
             loadcounter = 0;
-            for (int limitcounter = 0; limitcounter <= ptrDataBufferB - 8; limitcounter = limitcounter + 8)
+            for (int limitcounter = 0; limitcounter < ptrDataBufferB; limitcounter = limitcounter + 8)
             {
                 loadcounter++;
                 if (loadcounter % 32 == 0)
@@ -1019,10 +1029,7 @@ namespace SSR_Device
                         
                     XMC_FlasherLoadData(DataBufferB, limitcounter);
 
-                    while (BootloadInitWait)
-                    {
-
-                    }
+                    XMC_BootloaderWaitAnswer();
                 }
 
                 else
@@ -1038,10 +1045,7 @@ namespace SSR_Device
 
                     XMC_FlasherLoadData(DataBuffer, 0);
 
-                    while (BootloadInitWait)
-                    {
-
-                    }
+                    XMC_BootloaderWaitAnswer();
                 }
 
                 else
@@ -1051,12 +1055,13 @@ namespace SSR_Device
 
 
             // 3. configure startup Sector C
+            if (ptrDataBufferC == 0) ptrDataBufferC = 1;   // an empty sector goes out as one page of zeros
             pagecounter = (byte)(Math.Ceiling((decimal)ptrDataBufferC / 256) - 1);
             XMC_BootloaderSendCommand((byte)0xC3, (byte)pagecounter);
             Thread.Sleep(10);
 
             loadcounter = 0;
-            for (int limitcounter = 0; limitcounter <= ptrDataBufferC - 8; limitcounter = limitcounter + 8)
+            for (int limitcounter = 0; limitcounter < ptrDataBufferC; limitcounter = limitcounter + 8)
             {
                 loadcounter++;
                 if (loadcounter % 32 == 0)
@@ -1065,10 +1070,7 @@ namespace SSR_Device
 
                     XMC_FlasherLoadData(DataBufferC, limitcounter);
 
-                    while (BootloadInitWait)
-                    {
-
-                    }
+                    XMC_BootloaderWaitAnswer();
                 }
 
                 else
@@ -1085,10 +1087,7 @@ namespace SSR_Device
 
                     XMC_FlasherLoadData(DataBuffer, 0);
 
-                    while (BootloadInitWait)
-                    {
-
-                    }
+                    XMC_BootloaderWaitAnswer();
                 }
 
                 else

@@ -68,7 +68,7 @@ namespace SSR_Device
                 byte[] ReceiveBuffer = new byte[1];
                 int numberofdatabytes = 0;
                 byte CMDByte = 0;
-                byte indexptr=1;
+                int indexptr=1;
 
                 int delay = 1;
                 cancellationTokenSource = new CancellationTokenSource();
@@ -121,6 +121,8 @@ namespace SSR_Device
                                 receivedbytes[0] = ReceiveBuffer[0];
                                 while ((receivedbytes[indexptr - 1] != 0x08))
                                 {
+                                    // A longer text doubles the buffer.
+                                    if (indexptr == receivedbytes.Length) Array.Resize(ref receivedbytes, receivedbytes.Length * 2);
                                     MySerialPort.Read(receivedbytes, indexptr, 1);
                                     if (receivedbytes[indexptr] == 0x08)
                                     {

@@ -226,14 +226,15 @@ namespace SSR_Device
                     else if (receivedbytes[0] == 0x01) //string read - end with 0x08 (Backspace character)
                     {
                         // Bytes are collected up to and including the 0x08 terminator. Unlike the
-                        // serial transport, all 101 bytes are delivered, zero-padded after the
-                        // terminator.
+                        // serial transport, the whole buffer (101 bytes, or more for a longer text)
+                        // is delivered, zero-padded after the terminator.
                         length = 100;
                         byte[] receivedDataStr = new byte[length + 1];
                         receivedDataStr[0] = receivedbytes[0];
-                        byte i = 1;
+                        int i = 1;
                         // receivedbytes[0] holds the last byte read. It starts as 0x01, so at
-                        // least one more byte is always read.
+                        // least one more byte is always read. A failed read ends the text, and the
+                        // next read above reports the lost connection.
                         while ((receivedbytes[0] != 0x08))
                         {
                             try
@@ -241,7 +242,9 @@ namespace SSR_Device
                                 WinUSBInterface.InPipe.Read(receivedbytes);
                             }
                             catch
-                            {; }
+                            { receivedbytes[0] = 0x08; }
+                            // A longer text doubles the buffer.
+                            if (i == receivedDataStr.Length) Array.Resize(ref receivedDataStr, receivedDataStr.Length * 2);
                             receivedDataStr[i] = receivedbytes[0];
                             i++;
                         }

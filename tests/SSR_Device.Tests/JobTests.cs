@@ -203,6 +203,23 @@ namespace SSR_Device.Tests
                 Assert.Equal("TNT1", app.Invoke(() => app.Get<Label>("lbl_tj1").Text));
                 Assert.False(app.Invoke(() => app.Get<CircularGauge>("gauge_tj3").Enabled));
             }
+            // A debug text longer than 100 characters, over Bluetooth and over WinUSB.
+            byte[] text = new byte[] { 0x01 }.Concat(Enumerable.Repeat((byte)'x', 150)).Concat(new byte[] { 0x08 }).ToArray();
+            using (Pty pty = new Pty(PtyBt))
+            using (App app = new App())
+            {
+                ConnectBluetooth(app, pty);
+                pty.Write(text);
+                app.WaitLog("XMC-Msg: " + new string('x', 150));
+            }
+            using (Pty pty = new Pty(WinUsbPath))
+            using (App app = new App(WinUsbPath))
+            {
+                app.Click("btn_connect");
+                pty.Write(0x02, 1, 2, 0, 0, 0, 0);
+                pty.Write(text);
+                app.WaitLog("XMC-Msg: " + new string('x', 150));
+            }
         }
 
         internal static decimal Value(App app, string name) => app.Invoke(() => app.Get<DataGridView>("dataGridAmeasVal").Rows.Cast<DataGridViewRow>().Where(r => (string)r.Cells["Name"].Value == name).Select(r => (decimal)r.Cells["Value"].Value).Single());
@@ -508,7 +525,8 @@ namespace SSR_Device.Tests
         public void Job18_FirmwareUpdateOverUsbCan()
         {
             string bootloader = HexFile("ssr_bootloader.hex", ":020000040C00EE", Data(0, 16, 0x11), Data(16, 16, 0x22), Data(32, 16, 0x33));
-            string main = HexFile("ssr_main.hex", ":020000040C00EE", Data(0, 16, 0xA1), Data(16, 16, 0xA2), ":020000040C02EC", Data(0, 16, 0xB1), ":020000040C03EB", Data(0x100, 16, 0xC1));
+            // No data for sector B: it goes out as one page of zeros.
+            string main = HexFile("ssr_main.hex", ":020000040C00EE", Data(0, 16, 0xA1), Data(16, 16, 0xA2), ":020000040C02EC", ":020000040C03EB", Data(0x100, 16, 0xC1));
             using (new BoardProcess("usbcan", CanPort))
             using (App app = new App())
             {

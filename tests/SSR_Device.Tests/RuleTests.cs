@@ -190,9 +190,22 @@ namespace SSR_Device.Tests
             {
                 JobTests.ConnectUsbCan(app, JobTests.PtyCan);
                 pty.Write(CanFrame(0x03, 0x04, 0x00));
-                pty.Write(CanFrame(0x13, 20, 50, 5, 90, 0xD0, 0x07, 130));
+                // A ping with three data bytes, then a frame whose first byte comes on its own.
+                pty.Write(0xAA, 0xC3, 0, 0, 0x03, 0x04, 0x00, 0x55);
+                pty.Write(0xAA);
+                Thread.Sleep(200);
+                pty.Write(CanFrame(0x13, 20, 50, 5, 90, 0xD0, 0x07, 130).Skip(1).ToArray());
                 app.WaitLog("TripCurve Received");
                 Assert.Equal(20m, app.Invoke(() => app.Get<NumericUpDown>("num_trip_ibreak").Value));
+                // An adapter frame (0xAA 0x55) with 0x04 at byte 2 goes to the window.
+                byte[] adapter = null;
+                app.Do(() => app.Form.DataReceivedDelegate += f => { if (f[0] == 0xAA) adapter = f; });
+                byte[] reply = new byte[20];
+                reply[0] = 0xAA;
+                reply[1] = 0x55;
+                reply[2] = 0x04;
+                pty.Write(reply);
+                Assert.True(App.WaitFor(() => adapter != null));
                 app.Device.USB2CAN_Device.BootloadInitWait = true;
                 pty.Write(CanFrame(0x42));
                 Assert.True(App.WaitFor(() => !app.Device.USB2CAN_Device.BootloadInitWait));
@@ -206,7 +219,7 @@ namespace SSR_Device.Tests
         [Fact]
         public void MainSoftwareGoesOutInPaddedPagesPerSector()
         {
-            string file = JobTests.HexFile("ssr_pages.hex", ":020000040C00EE", JobTests.Data(0, 16, 0xA1), JobTests.Data(16, 16, 0xA2), ":020000040C02EC", JobTests.Data(0x100, 16, 0xB1), ":020000040C03EB", JobTests.Data(0, 8, 0xC1));
+            string file = JobTests.HexFile("ssr_pages.hex", ":020000040C00EE", JobTests.Data(0, 16, 0xA1), JobTests.Data(16, 16, 0xA2), ":020000040C02EC", JobTests.Data(0x100, 16, 0xB1), ":020000040C03EB", JobTests.Data(0, 12, 0xC1));
             using (Pty pty = new Pty(JobTests.PtyCan))
             using (App app = new App())
             {
@@ -223,12 +236,16 @@ namespace SSR_Device.Tests
                         byte[] data = frame();
                         if (n == sector.Item2) Assert.Equal(eight((byte)sector.Item3), data);
                         else if (sector.Item3 == 0xA1 && n == 2) Assert.Equal(eight(0xA2), data);
+                        else if (sector.Item3 == 0xC1 && n == 1) Assert.Equal(new byte[] { 0xC1, 0xC1, 0xC1, 0xC1, 0, 0, 0, 0 }, data);
                         else if (n > sector.Item2 + 3) Assert.Equal(eight(0), data);
                         if (n % 32 == 31) pty.Write(CanFrame(0x00));
                     }
                 }
                 Assert.True(flash.Wait(5000));
                 app.WaitLog("BOOTLOADER: Main File sent succesfully");
+                // A board that does not answer ends the wait after 30 s.
+                Task erase = Task.Run(() => app.Device.USB2CAN_Device.XMC_BootloaderFlashErase());
+                Assert.IsType<TimeoutException>(Assert.Throws<AggregateException>(() => erase.Wait(40000)).InnerException);
             }
         }
 
