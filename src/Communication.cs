@@ -238,10 +238,10 @@ namespace SSR_Device
             byte[] ConvertedFrame = new byte[16];
             // A first data byte of 0x04 marks a status chunk. Data byte 1 is the chunk index 0-5,
             // and any other index is ignored.
-            if (ReceiveData[4] == 0x04)
+            if (ReceiveData[4] == (byte)USBIF.CANCMD.ADC_DATA)
             {
                 //decode and store it
-                SSCB_StatusReceiveFrame[0] = 36;
+                SSCB_StatusReceiveFrame[0] = (byte)USBIF.USBCMD.SSCB_STATUS_READBACK;
                 SSCB_StatusReceiveFrame[1] = 0;
 
                 // Six chunks fill the 37 bytes after the two-byte header. Chunks 0-3 give six
@@ -318,7 +318,7 @@ namespace SSR_Device
             {
                 // Non-status frames are repacked as a 16-byte frame: 0x23, 0x00, then the eight
                 // data bytes. Bytes 10-15 stay zero.
-                ConvertedFrame[0] = 0x23;
+                ConvertedFrame[0] = (byte)USBIF.USBCMD.CAN_GATEWAY;
                 ConvertedFrame[1] = 0x00;
                 ConvertedFrame[2] = ReceiveData[4];
                 ConvertedFrame[3] = ReceiveData[5];
@@ -378,7 +378,7 @@ namespace SSR_Device
         public void CheckVersion()
         {
             byte[] ControlString = new byte[16];
-            ControlString[0] = 0x02;
+            ControlString[0] = (byte)USBIF.USBCMD.USB_CONNECT;
             if (MySerialPort.IsOpen)
                 MySerialPort.Write(ControlString, 0, 16);
             else

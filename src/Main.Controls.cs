@@ -206,7 +206,7 @@ namespace SSR_Device
         {
             // Only the first four bytes are set here. Any further bytes keep whatever they held
             // before.
-            can_testdata[0] = 0x05;
+            can_testdata[0] = (byte)USBIF.CANCMD.GATEWAY_FWD;
             can_testdata[1] = 0xBB;
             can_testdata[2] = 0xCC;
             can_testdata[3] = 0xDD;

@@ -25,22 +25,22 @@ namespace SSR_Device
             
 			switch (ReceiveData[0]) //function ID received
             {
-                case 0x02:  //Board Connected
+                case (byte)USBIF.USBCMD.USB_CONNECT:  //Board Connected
                     // Version bytes 1-3 are printed as decimal numbers, so 1, 2, 0 becomes
                     // "v1.2.0".
                     Log("XMC Board connected successful - v" + ReceiveData[1].ToString() + "." + ReceiveData[2].ToString() + "." + ReceiveData[3].ToString());
                     break;
 
-                case 0x01:  //Debug messages - POSTs and other debug or error messages via UART to software terminal
+                case (byte)USBIF.USBCMD.STATUSMSG:  //Debug messages - POSTs and other debug or error messages via UART to software terminal
                     // The text starts at byte 1, and ASCIIEncoding turns bytes above 0x7F into
                     // '?'. A 1-byte frame logs an empty message.
                     Log("XMC-Msg: " + enc.GetString(ReceiveData, 1, ReceiveData.Length - 1));
                     break;
                 
-                case 0x23:  //CAN Frame Received
+                case (byte)USBIF.USBCMD.CAN_GATEWAY:  //CAN Frame Received
                     switch (ReceiveData[2])
                     {
-                        case 0x14: //Config flags
+                        case (byte)USBIF.CANCMD.GET_CONFIG: //Config flags
                             // The handlers are detached while the received values are loaded, so
                             // writing Checked does not run them as a user edit. Each must be
                             // reattached exactly once, or later edits run it twice or not at all.
@@ -77,7 +77,7 @@ namespace SSR_Device
                             Log("Configuration Received - Flags, Mode, OVP, UVP");
                             break;
 
-                        case 0x15: //Config 1
+                        case (byte)USBIF.CANCMD.GET_CONFIG2: //Config 1
                             num_scale_VIN.ValueChanged -= UpdateConfig2;
                             num_param_tj_shutdown.ValueChanged -= UpdateConfig2;
                             num_param_tj_recovery.ValueChanged -= UpdateConfig2;
@@ -96,7 +96,7 @@ namespace SSR_Device
                             scale_VOUT[0] = ReceiveData[9];
                             break;
 
-                        case 0x16: //Config 2
+                        case (byte)USBIF.CANCMD.GET_CONFIG3: //Config 2
                             num_scale_CURR.ValueChanged -= UpdateConfig2;
                             num_scale_VOUT.ValueChanged -= UpdateConfig2;
                             num_scale_CURR.Value = (decimal)BitConverter.ToSingle(ReceiveData, 3);
@@ -110,7 +110,7 @@ namespace SSR_Device
                             num_scale_VOUT.ValueChanged += UpdateConfig2;
                             break;
 
-                        case 0x18: //Config 3
+                        case (byte)USBIF.CANCMD.GET_OCD_THR: //Config 3
                             // Thresholds are in hundredths of a percent (5000 shows as "50 %").
                             // TrackBar throws if the value is outside its Minimum..Maximum.
                             tb_OCDneg_thr.Value = BitConverter.ToUInt16(ReceiveData, 3);
@@ -131,7 +131,7 @@ namespace SSR_Device
                         // Trip curve scaling: byte 3 as is, bytes 4 and 6 in tenths, byte 5 in
                         // steps of 20 (15 becomes 300), bytes 7-8 as UInt16, byte 9 in hundredths
                         // (120 becomes 1.20).
-                        case 0x13: //Trip curve
+                        case (byte)USBIF.CANCMD.GET_TRIP_CURVE: //Trip curve
                             num_trip_ibreak.Value = ReceiveData[3];
                             num_trip_RMSslow.Value = (decimal)ReceiveData[4] / 10;
                             num_trip_RMSslow_duration.Value = ReceiveData[5] * 20;
@@ -142,7 +142,7 @@ namespace SSR_Device
                             lbl_tripchart_nosync.Visible = false;
                             break;
                         
-                        case 0x17: //Firmware version
+                        case (byte)USBIF.CANCMD.GET_VERSION: //Firmware version
                             // Any non-zero hardware ID sets CoolSICTempSense, including IDs logged
                             // as not recognized. An ID of 0 does not clear it.
                             if (ReceiveData[6] != 0) //CoolSiC PCB
@@ -181,7 +181,7 @@ namespace SSR_Device
                     break;
 
                 // Each 0x24 frame toggles the label, so it blinks while frames keep arriving.
-                case 0x24:  //Communication Test Frame Readout - also used for watchdog to check if communication is still okay
+                case (byte)USBIF.USBCMD.SSCB_STATUS_READBACK:  //Communication Test Frame Readout - also used for watchdog to check if communication is still okay
                     lbl_communication.Visible = !lbl_communication.Visible;
                     ReadoutErrorCount = 0; //reset number of readout errors - since we have valid data again
                     // This branch re-enables all gauges, Tj3 and Tj4 included.

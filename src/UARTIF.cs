@@ -112,7 +112,7 @@ namespace SSR_Device
                                     }
                                 }
                             }
-                            else if (CMDByte == 0x01) //string read - end with 0x08 (Backspace character)
+                            else if (CMDByte == (byte)USBIF.USBCMD.STATUSMSG) //string read - end with 0x08 (Backspace character)
                             {
                                 // The delivered array holds the 0x01 byte and the text but not the
                                 // 0x08 terminator. For example, 0x01 'O' 'K' 0x08 is delivered as
@@ -176,7 +176,7 @@ namespace SSR_Device
                 // The version request is command 2 (USB_CONNECT) followed by zero padding. The
                 // reply arrives through the reader task.
                 byte[] data = new byte[16];
-                data[0] = 2;
+                data[0] = (byte)USBIF.USBCMD.USB_CONNECT;
 
                 if (MySerialPort.IsOpen) MySerialPort.Write(data, 0, 16);
                 else myFormControl.Invoke(new MethodInvoker(delegate
@@ -240,7 +240,7 @@ namespace SSR_Device
         {
             {
                 byte[] data = new byte[16];
-                data[0] = 3;
+                data[0] = (byte)USBIF.USBCMD.TOGGLE_LED;
 
                 if (MySerialPort.IsOpen) MySerialPort.Write(data, 0, 16);
                 else myFormControl.Invoke(new MethodInvoker(delegate

@@ -221,9 +221,9 @@ namespace SSR_Device
                         catch {; }
                         myFormControl.Invoke(myFormControl.DataReceivedDelegate, receivedData);  //redirect to delegate callback function to send this data to Main form
                         // A USB_CONNECT reply proves the link works, so the watchdog is stopped.
-                        if (receivedbytes[0] == 0x02) Connecttimer.Stop();
+                        if (receivedbytes[0] == (byte)USBCMD.USB_CONNECT) Connecttimer.Stop();
                     }
-                    else if (receivedbytes[0] == 0x01) //string read - end with 0x08 (Backspace character)
+                    else if (receivedbytes[0] == (byte)USBCMD.STATUSMSG) //string read - end with 0x08 (Backspace character)
                     {
                         // Bytes are collected up to and including the 0x08 terminator. Unlike the
                         // serial transport, the whole buffer (101 bytes, or more for a longer text)
@@ -319,7 +319,7 @@ namespace SSR_Device
         public void CheckVersion()
         {
             byte[] datab = new byte[1];
-            datab[0] = 2;
+            datab[0] = (byte)USBCMD.USB_CONNECT;
             if (!BluetoothMode && !USBCANMode)
             {
                 if (DeviceConnected) WinUSBInterface.OutPipe.Write(datab);
@@ -356,7 +356,7 @@ namespace SSR_Device
             {
                 // In USB-CAN mode only CAN_GATEWAY (0x23) frames are forwarded; all others are
                 // refused with a warning.
-                if (dataarray[0] != 0x23)
+                if (dataarray[0] != (byte)USBCMD.CAN_GATEWAY)
                     myFormControl.Log("ERROR: Command not supported in USB2CAN Mode", Main.LogType.WARNING);
                 else USB2CAN_Device.SendData(dataarray);
             }
@@ -381,7 +381,7 @@ namespace SSR_Device
             if (!BluetoothMode && !USBCANMode)
             {
                 byte[] datab = new byte[1];
-                datab[0] = 3;
+                datab[0] = (byte)USBCMD.TOGGLE_LED;
                 if (DeviceConnected) WinUSBInterface.OutPipe.Write(datab);
                 else myFormControl.Log("ERROR: Device is not Connected", Main.LogType.ERROR);
             }
@@ -402,7 +402,7 @@ namespace SSR_Device
         {
             // Frame layout: LED_SET_BG, then R, G, B.
             byte[] datab = new byte[4];
-            datab[0] = 0x20;
+            datab[0] = (byte)USBCMD.LED_SET_BG;
             datab[1] = c.R;
             datab[2] = c.G;
             datab[3] = c.B;
@@ -412,7 +412,7 @@ namespace SSR_Device
         public void LED_SetAnimSpeed(byte speed)
         {
             byte[] datab = new byte[2];
-            datab[0] = 0x21;
+            datab[0] = (byte)USBCMD.LED_SET_SPEED;
             datab[1] = speed;
             SendData(datab);
         }
@@ -420,7 +420,7 @@ namespace SSR_Device
         //SSCB control functions
         public void SSCB_CAN_TEST()
         {
-            SendData(0x22); 
+            SendData((byte)USBCMD.CAN_TEST); 
         }
 
         public void SSCB_CAN_GatewayTest(byte CanNode, byte[] data)
@@ -428,7 +428,7 @@ namespace SSR_Device
             // The frame is command, node, then exactly 8 CAN data bytes. data must hold at least 8
             // bytes or indexing throws.
             byte[] datab = new byte[10];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
             datab[2] = data[0];
             datab[3] = data[1];
@@ -448,62 +448,62 @@ namespace SSR_Device
         public void SSCB_SwitchON(byte CanNode)
         {
             byte[] datab = new byte[3];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x01; //CAN SWITCH ON CMD
+            datab[2] = (byte)CANCMD.SWITCH_ON; //CAN SWITCH ON CMD
             SendData(datab);
         }
 
         public void SSCB_SwitchOFF(byte CanNode)
         {
             byte[] datab = new byte[3];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x02; //CAN SWITCH OFF CMD
+            datab[2] = (byte)CANCMD.SWITCH_OFF; //CAN SWITCH OFF CMD
             SendData(datab);
         }
 
         public void SSCB_StartReadout(byte CanNode)
         {
-            SendData(0x25);  
+            SendData((byte)USBCMD.CAN_STARTREADOUT);  
         }
 
         public void SSCB_StopReadout(byte CanNode)
         {
-            SendData(0x26); 
+            SendData((byte)USBCMD.CAN_STOPREADOUT); 
         }
 
         public void SSCB_ReadoutOnce(byte CanNode)
         {
             byte[] datab = new byte[3];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x06; //CAN READOUT ADC ONCE (SET TO 0 AFTERWARDS)
+            datab[2] = (byte)CANCMD.START_READOUT; //CAN READOUT ADC ONCE (SET TO 0 AFTERWARDS)
             SendData(datab);
         }
 
         public void SSCB_RelayClose(byte CanNode)
         {
             byte[] datab = new byte[3];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x09; //CAN RELAY CLOSE  CMD
+            datab[2] = (byte)CANCMD.RELAY_CLOSE; //CAN RELAY CLOSE  CMD
             SendData(datab);
         }
 
         public void SSCB_RelayOpen(byte CanNode)
         {
             byte[] datab = new byte[3];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x08; //CAN RELAY OPEN CMD
+            datab[2] = (byte)CANCMD.RELAY_OPEN; //CAN RELAY OPEN CMD
             SendData(datab);
         }
 
         public void SSCB_RelaySetHigh(byte RelayNumber)
         {
             byte[] datab = new byte[2];
-            datab[0] = 0x27; //CAN Gateway CAN SET RELAY HIGH CMD
+            datab[0] = (byte)USBCMD.SET_RELAY_HIGH; //CAN Gateway CAN SET RELAY HIGH CMD
             datab[1] = RelayNumber; //Relay Number (1-10)
             SendData(datab);
         }
@@ -511,7 +511,7 @@ namespace SSR_Device
         public void SSCB_RelaySetLow(byte RelayNumber)
         {
             byte[] datab = new byte[2];
-            datab[0] = 0x28; //CAN Gateway CAN SET RELAY LOW CMD
+            datab[0] = (byte)USBCMD.SET_RELAY_LOW; //CAN Gateway CAN SET RELAY LOW CMD
             datab[1] = RelayNumber; //Relay Number (1-10)
             SendData(datab);
         }
@@ -519,7 +519,7 @@ namespace SSR_Device
         public void SSCB_RelayToggle(byte RelayNumber)
         {
             byte[] datab = new byte[2];
-            datab[0] = 0x29; //CAN Gateway CAN SET RELAY TOGGLE CMD
+            datab[0] = (byte)USBCMD.SET_RELAY_TOGGLE; //CAN Gateway CAN SET RELAY TOGGLE CMD
             datab[1] = RelayNumber; //Relay Number (1-10)
             SendData(datab);
         }
@@ -527,23 +527,23 @@ namespace SSR_Device
         public void SSCB_ADC_OffsetCalib(byte CanNode)
         {
             byte[] datab = new byte[3];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x0A; //CAN ADC OffsetCalib  CMD
+            datab[2] = (byte)CANCMD.ADC_OFFSET_CALIB; //CAN ADC OffsetCalib  CMD
             SendData(datab);
         }
 
         public void SSCB_SetTradeshowMode(byte status)
         {
             byte[] datab = new byte[2];
-            datab[0] = 0x2A; //SET TRADESHOW MODE CMD
+            datab[0] = (byte)USBCMD.SET_TRADESHOW_MODE; //SET TRADESHOW MODE CMD
             datab[1] = status; //Status (0=off, 1=on)
             SendData(datab);
         }
 
         public void XMAS_Toggle()
         {
-            SendData(0x2B);
+            SendData((byte)USBCMD.TOGGLE_XMAS);
         }
 
         /// <summary>
@@ -552,18 +552,18 @@ namespace SSR_Device
         public void SSCB_ADC_OffsetCalibSave(byte CanNode)
         {
             byte[] datab = new byte[3];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x0C; //CAN ADC OffsetCalib Save  CMD
+            datab[2] = (byte)CANCMD.EEPROM_WRITE; //CAN ADC OffsetCalib Save  CMD
             SendData(datab);
         }
 
         public void SSCB_ResetFailure(byte CanNode)
         {
             byte[] datab = new byte[3];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x0D; //CAN Switch Reset failure CMD
+            datab[2] = (byte)CANCMD.SWITCH_RESET; //CAN Switch Reset failure CMD
             SendData(datab);
         }
 
@@ -573,9 +573,9 @@ namespace SSR_Device
         public void SSCB_SetOCDLevel(byte CanNode, UInt16 OCD_lvl_low, UInt16 OCD_lvl_high)
         {
             byte[] datab = new byte[7];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x0E; //CAN Set OCD EVENT LEVEL CMD
+            datab[2] = (byte)CANCMD.SET_OCD_LVL; //CAN Set OCD EVENT LEVEL CMD
             datab[3] = (byte)(OCD_lvl_low >> 8); //SET_OCD_LVL_L
             datab[4] = (byte)(OCD_lvl_low);
             datab[5] = (byte)(OCD_lvl_high >> 8); //SET_OCD_LVL_H
@@ -591,9 +591,9 @@ namespace SSR_Device
         public void SSCB_SetTripChar(byte CanNode, byte Inom, byte RMStrip_L, byte T_overdriveCycles, byte RMStrip_H, UInt16 OVL_integral, byte static_overdrive)
         {
             byte[] datab = new byte[10];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x0F; //CAN Set TRIP CURVE CMD
+            datab[2] = (byte)CANCMD.SET_TRIP_CURVE; //CAN Set TRIP CURVE CMD
             datab[3] = Inom; //set Nominal current
             datab[4] = RMStrip_L; //set RMS overload strip low byte
             datab[5] = T_overdriveCycles; //T_overload_hf_cycles
@@ -620,9 +620,9 @@ namespace SSR_Device
             config |= (byte)(UVP_en ? (1 << 6) : 0);
 
             byte[] datab = new byte[4];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x10; //CAN Set CONFIG CMD
+            datab[2] = (byte)CANCMD.SET_CONFIG; //CAN Set CONFIG CMD
             datab[3] = config;
             SendData(datab);
         }
@@ -639,9 +639,9 @@ namespace SSR_Device
             byte[] b2 = BitConverter.GetBytes(SCALE_Vout);
             byte[] b3 = BitConverter.GetBytes(SCALE_Curr);
             byte[] datab = new byte[10];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x11; //CAN Set CONFIG2 CMD
+            datab[2] = (byte)CANCMD.SET_CONFIG2; //CAN Set CONFIG2 CMD
             datab[3] = b1[0];
             datab[4] = b1[1];
             datab[5] = b1[2];
@@ -653,9 +653,9 @@ namespace SSR_Device
             // The two frames are sent 100 ms apart. datab is reused, and every one of its 10 bytes
             // is rewritten.
             System.Threading.Thread.Sleep(100);
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x12; //CAN Set CONFIG3 CMD
+            datab[2] = (byte)CANCMD.SET_CONFIG3; //CAN Set CONFIG3 CMD
             datab[3] = b3[0];
             datab[4] = b3[1];
             datab[5] = b3[2];
@@ -669,28 +669,28 @@ namespace SSR_Device
         public void SSCB_GetTripCurve(byte CanNode)
         {
             byte[] datab = new byte[3];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x13;
+            datab[2] = (byte)CANCMD.GET_TRIP_CURVE;
             SendData(datab);
         }
 
         public void SSCB_GetConfig(byte CanNode)
         {
             byte[] datab = new byte[3];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
-            datab[2] = 0x14;
+            datab[2] = (byte)CANCMD.GET_CONFIG;
             SendData(datab);
         }
 
         public void SSCB_SetUVP_OVP_thr(byte CanNode, UInt16 UVP_thr, UInt16 OVP_thr)
         {
             byte[] datab = new byte[7];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
             // SET_CONFIG4 (0x19) carries the UVP and OVP thresholds, each sent high byte first.
-            datab[2] = 0x19; //CAN Set
+            datab[2] = (byte)CANCMD.SET_CONFIG4; //CAN Set
             datab[3] = (byte)(UVP_thr >> 8);
             datab[4] = (byte)(UVP_thr);
             datab[5] = (byte)(OVP_thr >> 8);
@@ -705,7 +705,7 @@ namespace SSR_Device
             // runs on the USB-CAN device afterwards.
             System.Threading.Thread.Sleep(100);
             byte[] datab = new byte[3];
-            datab[0] = 0x23; //CAN Gateway CMD
+            datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
             datab[2] = (byte)CANCMD.BLD_INIT;
             SendData(datab);
