@@ -183,7 +183,7 @@ namespace SSR_Device
                                 else
                                 {
                                     //SSCB frame
-                                    numberofdatabytes = (byte)(ReceiveBuffer[1] & 0x0F);
+                                    numberofdatabytes = ReceiveBuffer[1] & 0x0F;
                                     // The low nibble of the second byte is the data length, and
                                     // three more bytes follow (two ID bytes and the trailer).
                                     // Example: 0xC8 gives 8 + 3 = 11 bytes after the header, a
@@ -807,7 +807,7 @@ namespace SSR_Device
             // Raised before the erase command is sent so a fast reply cannot be missed. The method
             // then blocks until the reader clears it.
             BootloadInitWait = true;
-            XMC_BootloaderSendCommand((byte)0xC5);
+            XMC_BootloaderSendCommand(0xC5);
             XMC_BootloaderWaitAnswer();
 
             myFormControl.Invoke(new MethodInvoker(delegate
@@ -965,7 +965,7 @@ namespace SSR_Device
 
             if (ptrDataBufferA == 0) ptrDataBufferA = 1;   // an empty sector goes out as one page of zeros
             pagecounter = (byte)(Math.Ceiling((decimal)ptrDataBufferA / 256) - 1);
-            XMC_BootloaderSendCommand((byte)0xC3, (byte)pagecounter);
+            XMC_BootloaderSendCommand(0xC3, pagecounter);
             Thread.Sleep(10);
 
             loadcounter = 0;
@@ -1016,7 +1016,7 @@ namespace SSR_Device
             pagecounter = (byte)(Math.Ceiling((decimal)ptrDataBufferB / 256) - 1);
             // Sector B repeats sector A's sequence: page count, 32-frame pages with a wait on
             // each, then zero padding.
-            XMC_BootloaderSendCommand((byte)0xC3, (byte)pagecounter);
+            XMC_BootloaderSendCommand(0xC3, pagecounter);
             Thread.Sleep(10);
 
             loadcounter = 0;
@@ -1057,7 +1057,7 @@ namespace SSR_Device
             // 3. configure startup Sector C
             if (ptrDataBufferC == 0) ptrDataBufferC = 1;   // an empty sector goes out as one page of zeros
             pagecounter = (byte)(Math.Ceiling((decimal)ptrDataBufferC / 256) - 1);
-            XMC_BootloaderSendCommand((byte)0xC3, (byte)pagecounter);
+            XMC_BootloaderSendCommand(0xC3, pagecounter);
             Thread.Sleep(10);
 
             loadcounter = 0;
@@ -1105,7 +1105,7 @@ namespace SSR_Device
 
         public void BootloaderFlashSequence()
         {
-            XMC_BootloaderSendCommand((byte)0x5F);
+            XMC_BootloaderSendCommand(0x5F);
         }
     }
 }

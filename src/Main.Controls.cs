@@ -16,14 +16,14 @@ namespace SSR_Device
             lbl_ocd_pos_thr_DC.Text = (((decimal)duty_pos) / 100).ToString("0.##") + " %";
             // Quadratic fit from duty cycle in percent to amps. At 400 (4.00 %) it gives -0.512 +
             // 35.818 + 40.07, about 75.4 A.
-            ocd_pos = (decimal)-0.032 * ((decimal)tb_OCDpos_thr.Value / 100) * ((decimal)tb_OCDpos_thr.Value / 100) + (decimal)8.9546 * ((decimal)tb_OCDpos_thr.Value / 100) + (decimal)40.07;
+            ocd_pos = -0.032m * ((decimal)tb_OCDpos_thr.Value / 100) * ((decimal)tb_OCDpos_thr.Value / 100) + 8.9546m * ((decimal)tb_OCDpos_thr.Value / 100) + 40.07m;
             lbl_ocd_pos_thr_A.Text = ocd_pos.ToString("0.#") + " A";
             /* threshold negative direction */
             int duty_neg = tb_OCDneg_thr.Value;
             lbl_ocd_neg_thr_DC.Text = (((decimal)duty_neg) / 100).ToString("0.##") + " %";
             // Fit for the negative direction. At 1200 (12 %) it gives 4.838 + 114.619 + 26.177,
             // about 145.6 A.
-            ocd_neg = (decimal)0.0336 * ((decimal)duty_neg / 100) * ((decimal)duty_neg / 100) + (decimal)9.5516 * ((decimal)duty_neg / 100) + (decimal)26.177;
+            ocd_neg = 0.0336m * ((decimal)duty_neg / 100) * ((decimal)duty_neg / 100) + 9.5516m * ((decimal)duty_neg / 100) + 26.177m;
             lbl_ocd_neg_thr_A.Text = ocd_neg.ToString("0.#") + " A";
             /* write to device */
             XMCDevice.SSCB_SetOCDLevel(0, (ushort)duty_neg, (ushort)duty_pos);
@@ -42,13 +42,13 @@ namespace SSR_Device
         }
         private void tb_ocd_thr_A_Scroll(object sender, EventArgs e)
         {
-            ocd_pos = (decimal)tb_OCDpos_thr_A.Value;
+            ocd_pos = tb_OCDpos_thr_A.Value;
             // Approximate inverse of the forward fit, so a round trip is not exact. 75 A gives
             // 4.19 %, stored as 419, which the forward fit turns back into about 77.0 A.
-            tb_OCDpos_thr.Value = (int)(((decimal)0.0001 * ocd_pos * ocd_pos + (decimal)0.0882 * ocd_pos - (decimal)2.9871) * 100);
-            ocd_neg = (decimal)tb_OCDneg_thr_A.Value;
+            tb_OCDpos_thr.Value = (int)((0.0001m * ocd_pos * ocd_pos + 0.0882m * ocd_pos - 2.9871m) * 100);
+            ocd_neg = tb_OCDneg_thr_A.Value;
             // 145 A gives -0.42 + 14.993 - 2.568, about 12.00 %, stored as 1200.
-            tb_OCDneg_thr.Value = (int)(((decimal)-0.00002 * ocd_neg * ocd_neg + (decimal)0.1034 * ocd_neg - (decimal)2.5681) * 100);
+            tb_OCDneg_thr.Value = (int)((-0.00002m * ocd_neg * ocd_neg + 0.1034m * ocd_neg - 2.5681m) * 100);
             // Setting TrackBar.Value in code doesn't raise Scroll, so the labels, device write and
             // chart lines are refreshed by calling the handler directly.
             tb_ocd_thr_Scroll(sender, e);
@@ -110,12 +110,12 @@ namespace SSR_Device
         {
             // Recomputed from the duty track bar so the prompt's default matches what the device
             // has.
-            ocd_pos = (decimal)-0.032 * ((decimal)tb_OCDpos_thr.Value / 100) * ((decimal)tb_OCDpos_thr.Value / 100) + (decimal)8.9546 * ((decimal)tb_OCDpos_thr.Value / 100) + (decimal)40.07;
+            ocd_pos = -0.032m * ((decimal)tb_OCDpos_thr.Value / 100) * ((decimal)tb_OCDpos_thr.Value / 100) + 8.9546m * ((decimal)tb_OCDpos_thr.Value / 100) + 40.07m;
             string val_dc = InputBox.ShowDialog("OCD POS [A]:", "Set OCD POS threshold", ocd_pos.ToString("0.#"));
             try
             {
                 ocd_pos = Convert.ToDecimal(val_dc);
-                tb_OCDpos_thr.Value = (int)(((decimal)0.0001 * ocd_pos * ocd_pos + (decimal)0.0882 * ocd_pos - (decimal)2.9871) * 100);
+                tb_OCDpos_thr.Value = (int)((0.0001m * ocd_pos * ocd_pos + 0.0882m * ocd_pos - 2.9871m) * 100);
                 // The amp track bar takes the truncated amps, for example 75.9 becomes 75. The
                 // duty value comes from the unrounded input.
                 tb_OCDpos_thr_A.Value = (int)ocd_pos;
@@ -128,12 +128,12 @@ namespace SSR_Device
         }
         private void lbl_ocd_neg_thr_A_Click(object sender, EventArgs e)
         {
-            ocd_neg = (decimal)0.0336 * ((decimal)tb_OCDneg_thr.Value / 100) * ((decimal)tb_OCDneg_thr.Value / 100) + (decimal)9.5516 * ((decimal)tb_OCDneg_thr.Value / 100) + (decimal)26.177;
+            ocd_neg = 0.0336m * ((decimal)tb_OCDneg_thr.Value / 100) * ((decimal)tb_OCDneg_thr.Value / 100) + 9.5516m * ((decimal)tb_OCDneg_thr.Value / 100) + 26.177m;
             string val_dc = InputBox.ShowDialog("OCD NEG [A]:", "Set OCD NEG threshold", ocd_neg.ToString("0.#"));
             try
             {
                 ocd_neg = Convert.ToDecimal(val_dc);
-                tb_OCDneg_thr.Value = (int)(((decimal)-0.00002 * ocd_neg * ocd_neg + (decimal)0.1034 * ocd_neg - (decimal)2.5681) * 100);
+                tb_OCDneg_thr.Value = (int)((-0.00002m * ocd_neg * ocd_neg + 0.1034m * ocd_neg - 2.5681m) * 100);
                 tb_OCDneg_thr_A.Value = (int)ocd_neg;
                 tb_ocd_thr_Scroll(sender, e);
             }
@@ -227,8 +227,8 @@ namespace SSR_Device
                 {                           128 ,        16  },
                 {                           160 ,        10  },
                 {                           200 ,      4.4m  },
-                {                           280 , (decimal)1.469  },
-                {                           320 , (decimal)0.7982  },
+                {                           280 ,    1.469m  },
+                {                           320 ,   0.7982m  },
                 {                           360 ,     0.44m  },
                 {                           400 ,    0.244m  }
             };
@@ -279,7 +279,7 @@ namespace SSR_Device
             // 8.0 * 16 A gives 128 A.
             DrawFuseChartAdvance(chart_trip.Series[0],
                 num_trip_ibreak.Value, num_trip_overdrive.Value, num_trip_intbreak.Value,
-                (decimal)num_trip_RMSfast.Value * num_trip_ibreak.Value, (decimal)num_trip_RMSslow.Value * num_trip_ibreak.Value,num_trip_RMSslow_duration.Value);
+                num_trip_RMSfast.Value * num_trip_ibreak.Value, num_trip_RMSslow.Value * num_trip_ibreak.Value,num_trip_RMSslow_duration.Value);
 
             /* update OCD level in the tripping chart */
             chart_trip.Series["HW_OCD_pos"].Points.Clear();
@@ -398,16 +398,16 @@ namespace SSR_Device
                 // Snaps the duration to whole mains periods of 16.66 ms. For example, 100 becomes
                 // round(6.002) = 6 periods, which is 99.96. Math.Round on decimal rounds halves to
                 // even, so at 20 ms 130 gives 120 and 150 gives 160.
-                num_trip_RMSslow_duration.Value = Math.Round(num_trip_RMSslow_duration.Value / (decimal)16.66, 0) * (decimal)16.66;
+                num_trip_RMSslow_duration.Value = Math.Round(num_trip_RMSslow_duration.Value / 16.66m, 0) * 16.66m;
             }
             else if (rb_mode_50Hz.Checked)
             {
-                num_trip_RMSslow_duration.Value = Math.Round(num_trip_RMSslow_duration.Value / (decimal)20, 0) * 20;
+                num_trip_RMSslow_duration.Value = Math.Round(num_trip_RMSslow_duration.Value / 20, 0) * 20;
             }
             else
             {
                 // With neither frequency option checked, the 20 ms period is used.
-                num_trip_RMSslow_duration.Value = Math.Round(num_trip_RMSslow_duration.Value / (decimal)20, 0) * 20;
+                num_trip_RMSslow_duration.Value = Math.Round(num_trip_RMSslow_duration.Value / 20, 0) * 20;
             }
             num_trip_RMSslow_duration.ValueChanged += TripCharNumChanged;
 

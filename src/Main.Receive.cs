@@ -84,8 +84,8 @@ namespace SSR_Device
                             // The VIN scale float is bytes 3-6, and the Tj limits are the whole
                             // bytes 7 and 8.
                             num_scale_VIN.Value = (decimal)BitConverter.ToSingle(ReceiveData, 3);
-                            num_param_tj_shutdown.Value = (decimal)ReceiveData[7];
-                            num_param_tj_recovery.Value = (decimal)ReceiveData[8];
+                            num_param_tj_shutdown.Value = ReceiveData[7];
+                            num_param_tj_recovery.Value = ReceiveData[8];
                             num_scale_VIN.ValueChanged += UpdateConfig2;
                             num_param_tj_shutdown.ValueChanged += UpdateConfig2;
                             num_param_tj_recovery.ValueChanged += UpdateConfig2;
@@ -285,11 +285,11 @@ namespace SSR_Device
                     num_curr_avg.Value = CURR_avg.Average;
 
                     // Raw count times a fixed step, so raw 4095 gives about 3.2992.
-                    tmp_val = (decimal)BitConverter.ToUInt16(ReceiveData, 10) * 0.0008056640625m; 
+                    tmp_val = BitConverter.ToUInt16(ReceiveData, 10) * 0.0008056640625m; 
                     OsciWindow.RealtimeChartAddPoint("AMEAS_V_OCD_thrp_read", tmp_val);
                     AMEAS_V_OCD_thrp_read.Value = tmp_val;
 
-                    tmp_val = (decimal)BitConverter.ToUInt16(ReceiveData, 12) * 0.0008056640625m;
+                    tmp_val = BitConverter.ToUInt16(ReceiveData, 12) * 0.0008056640625m;
                     OsciWindow.RealtimeChartAddPoint("AMEAS_V_OCD_thrm_read", tmp_val);
                     AMEAS_V_OCD_thrm_read.Value = tmp_val;
 
@@ -299,7 +299,7 @@ namespace SSR_Device
                     AMEAS_V_NTC1.Value = tmp_val;
 
                     // For example, raw 2048 is 1.625 V, which the S7T line maps to about 89.7.
-                    tmp_val = (decimal)BitConverter.ToUInt16(ReceiveData, 16) * 0.00079345703125m; //for Tj1 in v
+                    tmp_val = BitConverter.ToUInt16(ReceiveData, 16) * 0.00079345703125m; //for Tj1 in v
                     // Only readings inside (0, 5) are used. On CoolSiC the raw count, not the
                     // voltage, goes into the lookup.
                     if (tmp_val > 0 && tmp_val < 5) //sanity check value, it will sometimes read 0 - when this happens we skip this value
@@ -317,7 +317,7 @@ namespace SSR_Device
                         gauge_tj1.Enabled = false;
                     }
 
-                    tmp_val = (decimal)BitConverter.ToUInt16(ReceiveData, 18) * 0.00079345703125m; //for Tj2 in v
+                    tmp_val = BitConverter.ToUInt16(ReceiveData, 18) * 0.00079345703125m; //for Tj2 in v
                     if (tmp_val > 0 && tmp_val < 5) //sanity check value, it will sometimes read 0 - when this happens we skip this value
                     {
                         if (CoolSICTempSense) tmp_val = CalcNTCTempLUT(NTC_Board_LUT, BitConverter.ToUInt16(ReceiveData, 18)); //temperature sense diode on CoolSiC Board
@@ -333,7 +333,7 @@ namespace SSR_Device
 
                     // Tj3 and Tj4 sit at offsets 33 and 35, after relay byte 30 and flag byte 31.
                     // With utilization at 37-38, this frame must be at least 39 bytes long.
-                    tmp_val = (decimal)BitConverter.ToUInt16(ReceiveData, 33) * 0.00079345703125m; //for Tj3 in v
+                    tmp_val = BitConverter.ToUInt16(ReceiveData, 33) * 0.00079345703125m; //for Tj3 in v
 
                     //CoolSiC Board only uses one Temperature Sense on Tj1, which is implemented as AMEAS_Vtemp1 (Tj1) in the ADC/CAN. disable measurements for Tj3 & Tj4
                     if (tmp_val > 0 && tmp_val < 5) //sanity check value, it will sometimes read 0 - when this happens we skip this value
@@ -350,7 +350,7 @@ namespace SSR_Device
                         gauge_tj3.Enabled = false;
                     }
 
-                    tmp_val = (decimal)BitConverter.ToUInt16(ReceiveData, 35) * 0.00079345703125m; //for Tj4 in v
+                    tmp_val = BitConverter.ToUInt16(ReceiveData, 35) * 0.00079345703125m; //for Tj4 in v
                     if (tmp_val > 0 && tmp_val < 5) //sanity check value, it will sometimes read 0 - when this happens we skip this value
                     {
                         if (CoolSICTempSense) tmp_val = 0; //temperature sense not available on CoolSiC Board
@@ -364,7 +364,7 @@ namespace SSR_Device
                         gauge_tj4.Enabled = false;
                     }
 
-                    tmp_val = (decimal)BitConverter.ToUInt16(ReceiveData, 20) * 0.0008056640625m; //Energycount
+                    tmp_val = BitConverter.ToUInt16(ReceiveData, 20) * 0.0008056640625m; //Energycount
                     OsciWindow.RealtimeChartAddPoint("AMEAS_EnergyCount", tmp_val);
                     AMEAS_EnergyCount.Value = tmp_val;
 
@@ -385,7 +385,7 @@ namespace SSR_Device
                     OsciWindow.RealtimeChartAddPoint("AMEAS_CosPhi", tmp_val);
                     AMEAS_CosPhi.Value = tmp_val;
 
-                    tmp_val = (decimal)BitConverter.ToUInt16(ReceiveData, 24) * 0.0008056640625m; //THD
+                    tmp_val = BitConverter.ToUInt16(ReceiveData, 24) * 0.0008056640625m; //THD
                     OsciWindow.RealtimeChartAddPoint("AMEAS_THD", tmp_val);
                     AMEAS_THD.Value = tmp_val;
 
@@ -407,7 +407,7 @@ namespace SSR_Device
                     OVL_utilization.Value = tmp_val;
                     
 
-                    tmp_val = (decimal)BitConverter.ToUInt16(ReceiveData, 26); //FreqTime in us
+                    tmp_val = BitConverter.ToUInt16(ReceiveData, 26); //FreqTime in us
                     // Converts the period in microseconds to Hz, so 20000 µs gives 50 Hz. A zero
                     // period stays 0.
                     if (tmp_val != 0) tmp_val = 1 / (tmp_val / 1000000); //Frequency in Hz
@@ -415,7 +415,7 @@ namespace SSR_Device
                     AMEAS_Frequency.Value = tmp_val;
 
                     // Signed, so the peak can be negative.
-                    tmp_val = (decimal)BitConverter.ToInt16(ReceiveData, 28); //Power Peak in W
+                    tmp_val = BitConverter.ToInt16(ReceiveData, 28); //Power Peak in W
                     OsciWindow.RealtimeChartAddPoint("AMEAS_PWR_PEAK", tmp_val);
                     UpdateGaugeValue(gauge_sscb_P, tmp_val);
                     AMEAS_PWR_PEAK.Value = tmp_val;
@@ -561,7 +561,7 @@ namespace SSR_Device
         {
             try
             {
-                gauge.Value = (double)Math.Round((double)val);
+                gauge.Value = Math.Round((double)val);
             }
             catch
             {

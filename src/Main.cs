@@ -92,7 +92,7 @@ namespace SSR_Device
             // nothing to interpolate between.
             if (High == Low)
             {
-                return (decimal)Low;
+                return Low;
             }
             else
             {

@@ -646,8 +646,8 @@ namespace SSR_Device
             datab[4] = b1[1];
             datab[5] = b1[2];
             datab[6] = b1[3];
-            datab[7] = (byte)(tj_shutdown);
-            datab[8] = (byte)(tj_recovery);
+            datab[7] = tj_shutdown;
+            datab[8] = tj_recovery;
             datab[9] = b2[0];
             SendData(datab);
             // The two frames are sent 100 ms apart. datab is reused, and every one of its 10 bytes
