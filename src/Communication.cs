@@ -127,7 +127,7 @@ namespace SSR_Device
                 //Start loop listening to USB interrupts.
                 cancellationTokenSource = new CancellationTokenSource();
                 CancellationToken token = cancellationTokenSource.Token;
-                Task t = Task.Factory.StartNew(() =>
+                Task.Factory.StartNew(() =>
                 {
                     while (true)
                     {
@@ -641,10 +641,6 @@ namespace SSR_Device
 
 
             using StreamReader sr = new StreamReader(BootloaderFilePath);
-            int lineCount = File.ReadAllLines(BootloaderFilePath).Length;
-            int linecounter = 0;
-            int framecounter = 0;
-            uint OffsetBase = 0;
             uint LoadOffset = 0;
 
             byte[] recData = new byte[256 + 1];
@@ -653,7 +649,6 @@ namespace SSR_Device
             {
                 String line = sr.ReadLine();
 
-                linecounter++;
                 // Parsing ends at the first line that is not a record of at least 11 characters.
                 // That is the size of a record with no data, such as ":00000001FF".
                 if (line[0] != ':')
@@ -691,12 +686,10 @@ namespace SSR_Device
                         // When this record does not follow on from the previous one, LoadOffset
                         // keeps its upper 16 bits and is rebased to this record's offset. It then
                         // ends just past the record's data.
-                        OffsetBase = LoadOffset - 0x10000010;
                         LoadOffset &= 0xFFFF0000;
                         LoadOffset |= recOffset;
                         LoadOffset += (UInt32)recDataLen;
                     }
-                    framecounter++;
                     XMC_BootloaderLoadData(recData, recType);
                 }
                 else if (recCmd == 4)
@@ -859,9 +852,6 @@ namespace SSR_Device
 
 
             using StreamReader sr = new StreamReader(BootloaderFilePath);
-            int lineCount = File.ReadAllLines(BootloaderFilePath).Length;
-            int linecounter = 0;
-            uint OffsetBase = 0;
             uint BaseOffset = 0;
             uint LoadOffset = 0;
 
@@ -881,7 +871,6 @@ namespace SSR_Device
             {
                 String line = sr.ReadLine();
 
-                linecounter++;
                 if (line[0] != ':')
                     break;
                 if (line.Length < 11)
@@ -910,7 +899,6 @@ namespace SSR_Device
                     //	Test if Offset is ahead to where we currently are
                     if (((LoadOffset - recDataLen) & 0xFFFF) != recOffset)
                     {
-                        OffsetBase = LoadOffset - 0x10000010;
                         LoadOffset &= 0xFFFF0000;
                         LoadOffset |= recOffset;
                         LoadOffset += (UInt32)recDataLen;

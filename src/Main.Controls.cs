@@ -251,17 +251,15 @@ namespace SSR_Device
         {
             get
             {
-                int intbreak = tb_trip_intbreak.Value;
                 // The track bar holds log10 of the value times 1000. For example, 3000 gives 1000
                 // and 2699 gives about 500.
-                return Math.Pow(10.0, ((double)intbreak / 1000));
+                return Math.Pow(10.0, (double)tb_trip_intbreak.Value / 1000);
             }
             set
             {
                 // Stores log10(value) * 1000, truncated. Setting 5 stores 698, which reads back as
                 // 10^0.698, about 4.99.
-                double tb_value = (Math.Log10(value) * 1000);
-                tb_trip_intbreak.Value = (int)tb_value;
+                tb_trip_intbreak.Value = (int)(Math.Log10(value) * 1000);
             }
         }
         private void RedrawTrippingChart(object sender = null, EventArgs e = null)

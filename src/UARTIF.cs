@@ -70,13 +70,12 @@ namespace SSR_Device
                 byte CMDByte = 0;
                 int indexptr=1;
 
-                int delay = 1;
                 cancellationTokenSource = new CancellationTokenSource();
                 CancellationToken token = cancellationTokenSource.Token;
                 // The reader polls on its own long-running thread. Cancellation is checked only
                 // after each poll, so a Read that is waiting for a byte still blocks until data
                 // arrives or the port is closed.
-                Task m = Task.Factory.StartNew(() =>
+                Task.Factory.StartNew(() =>
                 {
                     while (true)
                     {
@@ -107,7 +106,7 @@ namespace SSR_Device
                                             // Invoke failures are swallowed so that the reader
                                             // loop keeps running.
                                             myFormControl.Invoke(myFormControl.DataReceivedDelegate, receivedbytes);  //redirect to delegate callback function to send this data to Main form
-                                        } catch {; }
+                                        } catch { }
                                         break;
                                     }
                                 }
@@ -142,7 +141,7 @@ namespace SSR_Device
                                 myFormControl.Invoke(myFormControl.DataReceivedDelegate, ReceiveBuffer);  //redirect to delegate callback function to send this data to Main form
                             }
                         }
-                        System.Threading.Thread.Sleep(delay);
+                        System.Threading.Thread.Sleep(1);
                         // Check for cancellation
                         if (token.IsCancellationRequested)
                             return;
@@ -162,7 +161,7 @@ namespace SSR_Device
             {
                 cancellationTokenSource.Cancel();
                 MySerialPort.Close();
-            } catch {; }
+            } catch { }
         }
 
         public bool IsConnected()
@@ -172,35 +171,31 @@ namespace SSR_Device
 
         public void CheckVersion()
         {
-            { 
-                // The version request is command 2 (USB_CONNECT) followed by zero padding. The
-                // reply arrives through the reader task.
-                byte[] data = new byte[16];
-                data[0] = (byte)USBIF.USBCMD.USB_CONNECT;
+            // The version request is command 2 (USB_CONNECT) followed by zero padding. The
+            // reply arrives through the reader task.
+            byte[] data = new byte[16];
+            data[0] = (byte)USBIF.USBCMD.USB_CONNECT;
 
-                if (MySerialPort.IsOpen) MySerialPort.Write(data, 0, 16);
-                else myFormControl.Invoke(new MethodInvoker(delegate
-                {
-                    myFormControl.Log("ERROR: Port is not Open", Main.LogType.ERROR);
-                }));
-                // The 10 ms pause after every write spaces out consecutive commands.
-                Thread.Sleep(10);
-            }
+            if (MySerialPort.IsOpen) MySerialPort.Write(data, 0, 16);
+            else myFormControl.Invoke(new MethodInvoker(delegate
+            {
+                myFormControl.Log("ERROR: Port is not Open", Main.LogType.ERROR);
+            }));
+            // The 10 ms pause after every write spaces out consecutive commands.
+            Thread.Sleep(10);
         }
 
         public void SendData(byte data)
         {
-            {
-                byte[] datab = new byte[16];
-                datab[0] = data;
+            byte[] datab = new byte[16];
+            datab[0] = data;
 
-                if (MySerialPort.IsOpen) MySerialPort.Write(datab, 0, 16);
-                else myFormControl.Invoke(new MethodInvoker(delegate
-                {
-                    myFormControl.Log("ERROR: Port is not Open", Main.LogType.ERROR);
-                }));
-                Thread.Sleep(10);
-            }
+            if (MySerialPort.IsOpen) MySerialPort.Write(datab, 0, 16);
+            else myFormControl.Invoke(new MethodInvoker(delegate
+            {
+                myFormControl.Log("ERROR: Port is not Open", Main.LogType.ERROR);
+            }));
+            Thread.Sleep(10);
         }
 
         /// <summary>
@@ -209,20 +204,18 @@ namespace SSR_Device
         /// </summary>
         public void SendData(byte[] dataarray)
         {
+            byte[] datab = new byte[16];
+            Array.Copy(dataarray, datab, dataarray.Length);
+            
+            if (MySerialPort.IsOpen)
             {
-                byte[] datab = new byte[16];
-                Array.Copy(dataarray, datab, dataarray.Length);
-                
-                if (MySerialPort.IsOpen)
-                {
-                    MySerialPort.Write(datab, 0, 16);
-                }
-                else myFormControl.Invoke(new MethodInvoker(delegate
-                {
-                    myFormControl.Log("ERROR: Port is not Open", Main.LogType.ERROR);
-                }));
-                Thread.Sleep(10);
+                MySerialPort.Write(datab, 0, 16);
             }
+            else myFormControl.Invoke(new MethodInvoker(delegate
+            {
+                myFormControl.Log("ERROR: Port is not Open", Main.LogType.ERROR);
+            }));
+            Thread.Sleep(10);
         }
 
         /// <summary>
@@ -238,17 +231,15 @@ namespace SSR_Device
 
         public void ToggleLED()
         {
-            {
-                byte[] data = new byte[16];
-                data[0] = (byte)USBIF.USBCMD.TOGGLE_LED;
+            byte[] data = new byte[16];
+            data[0] = (byte)USBIF.USBCMD.TOGGLE_LED;
 
-                if (MySerialPort.IsOpen) MySerialPort.Write(data, 0, 16);
-                else myFormControl.Invoke(new MethodInvoker(delegate
-                {
-                    myFormControl.Log("ERROR: Port is not Open", Main.LogType.ERROR);
-                }));
-                Thread.Sleep(10);
-            }
+            if (MySerialPort.IsOpen) MySerialPort.Write(data, 0, 16);
+            else myFormControl.Invoke(new MethodInvoker(delegate
+            {
+                myFormControl.Log("ERROR: Port is not Open", Main.LogType.ERROR);
+            }));
+            Thread.Sleep(10);
         }
 
     }

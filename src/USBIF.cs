@@ -133,10 +133,8 @@ namespace SSR_Device
             int OldDeviceCount = DeviceInfo.Length;
             DeviceInfo = MadWizard.WinUSBNet.USBDevice.GetDevices("{40EEA1EB-EF67-4D6A-AB0B-8BB588598704}");
             if (OldDeviceCount != DeviceInfo.Length)
-            { 
-                {
-                    myFormControl.Invoke(myFormControl.USBDeviceChangedDelegate);
-                }
+            {
+                myFormControl.Invoke(myFormControl.USBDeviceChangedDelegate);
             }
         }
 
@@ -163,7 +161,7 @@ namespace SSR_Device
         /// </summary>
         public void Connect()
         {
-            DisconnectRequested = false; ;
+            DisconnectRequested = false;
             try
             {
                 // Throws if DeviceNumber is outside the last scan; the catch below handles it.
@@ -179,12 +177,11 @@ namespace SSR_Device
                 DeviceConnected = false;
                 Connecttimer.Stop();
             }
-            int delay = 1;
             cancellationTokenSource = new CancellationTokenSource();
             CancellationToken token = cancellationTokenSource.Token;
             // Each iteration blocks on a one-byte read for the command, then reads the rest of the
             // frame according to the table.
-            Task m = Task.Factory.StartNew(() =>
+            Task.Factory.StartNew(() =>
             {
                 while (true)
                 {
@@ -218,7 +215,7 @@ namespace SSR_Device
                             // read.
                             WinUSBInterface.InPipe.Read(receivedData, 1, length);
                         }
-                        catch {; }
+                        catch { }
                         myFormControl.Invoke(myFormControl.DataReceivedDelegate, receivedData);  //redirect to delegate callback function to send this data to Main form
                         // A USB_CONNECT reply proves the link works, so the watchdog is stopped.
                         if (receivedbytes[0] == (byte)USBCMD.USB_CONNECT) Connecttimer.Stop();
@@ -257,7 +254,7 @@ namespace SSR_Device
                             myFormControl.Log("ERROR: Received Byte is lost", Main.LogType.ERROR);
                         }));
                     }
-                    System.Threading.Thread.Sleep(delay);
+                    System.Threading.Thread.Sleep(1);
                     // Check for cancellation
                     if (token.IsCancellationRequested)
                         return;
@@ -269,12 +266,12 @@ namespace SSR_Device
         {
             // Set before disposal so that the reader's resulting read error is not logged as a
             // lost connection.
-            DisconnectRequested = true; ;
+            DisconnectRequested = true;
             try
             {
                 WinUSBDevice.Dispose();
                 WinUSBInterface = null;
-            } catch {; }
+            } catch { }
             DeviceConnected = false;
             myFormControl.Invoke(new MethodInvoker(delegate
             {
@@ -309,7 +306,7 @@ namespace SSR_Device
                 cancellationTokenSource.Cancel();
                 DeviceChangeNotifier.Stop();
             }
-            catch {; }
+            catch { }
         }
 
         /// <summary>
