@@ -658,11 +658,10 @@ namespace SSR_Device
 
 
                 // In Intel HEX the two digits after the colon are the byte count and digits 7-8
-                // are the record type. So recType holds the count and recCmd holds the type: 0 is
-                // data, 4 is an extended linear address.
-                byte recType = hexStrToByte(line, 1);
+                // are the record type: 0 is data, 4 is an extended linear address.
+                byte recByteCount = hexStrToByte(line, 1);
                 UInt16 recOffset = hexStrToUInt16(line, 3);
-                byte recCmd = hexStrToByte(line, 7);
+                byte recType = hexStrToByte(line, 7);
                 int recDataLen = 0;
 
                 // Reads every remaining hex pair, including the record's trailing checksum byte,
@@ -678,7 +677,7 @@ namespace SSR_Device
                 LoadOffset--;
 
 
-                if (recCmd == 0)
+                if (recType == 0)
                 {
                     //	Test if Offset is ahead to where we currently are
                     if (((LoadOffset - recDataLen) & 0xFFFF) != recOffset)
@@ -690,9 +689,9 @@ namespace SSR_Device
                         LoadOffset |= recOffset;
                         LoadOffset += (UInt32)recDataLen;
                     }
-                    XMC_BootloaderLoadData(recData, recType);
+                    XMC_BootloaderLoadData(recData, recByteCount);
                 }
-                else if (recCmd == 4)
+                else if (recType == 4)
                 {
                     // Extended linear address record: the two data bytes become the upper 16
                     // address bits. Example: data 0C 00 gives 0x0C000000.
@@ -877,11 +876,9 @@ namespace SSR_Device
                     break;
 
 
-                // As in XMC_BootloaderSend, recType is the record's byte count and recCmd is its
-                // record type.
-                byte recType = hexStrToByte(line, 1);
+                byte recByteCount = hexStrToByte(line, 1);
                 UInt16 recOffset = hexStrToUInt16(line, 3);
-                byte recCmd = hexStrToByte(line, 7);
+                byte recType = hexStrToByte(line, 7);
                 int recDataLen = 0;
 
                 for (int pos = 9; pos < line.Length; pos += 2)
@@ -894,7 +891,7 @@ namespace SSR_Device
                 LoadOffset--;
 
 
-                if (recCmd == 0)
+                if (recType == 0)
                 {
                     //	Test if Offset is ahead to where we currently are
                     if (((LoadOffset - recDataLen) & 0xFFFF) != recOffset)
@@ -905,26 +902,26 @@ namespace SSR_Device
                     }
                     // Data is kept only for the three bases below, and records under any other
                     // extended address are dropped. Each record is copied to its 16-bit offset,
-                    // recType bytes long. The pointer holds the end of the last record copied, so
-                    // it equals the sector length only when records come in ascending address
+                    // recByteCount bytes long. The pointer holds the end of the last record copied,
+                    // so it equals the sector length only when records come in ascending address
                     // order.
                     if(BaseOffset == 0x0C000000)
                     {
-                        Array.Copy(recData, 0, DataBufferA, recOffset, recType);
-                        ptrDataBufferA = recOffset + recType;
+                        Array.Copy(recData, 0, DataBufferA, recOffset, recByteCount);
+                        ptrDataBufferA = recOffset + recByteCount;
                     }
                     else if(BaseOffset == 0x0C020000)
                     {
-                        Array.Copy(recData, 0, DataBufferB, recOffset, recType);
-                        ptrDataBufferB = recOffset + recType;
+                        Array.Copy(recData, 0, DataBufferB, recOffset, recByteCount);
+                        ptrDataBufferB = recOffset + recByteCount;
                     }
                     else if (BaseOffset == 0x0C030000)
                     {
-                        Array.Copy(recData, 0, DataBufferC, recOffset, recType);
-                        ptrDataBufferC = recOffset + recType;
+                        Array.Copy(recData, 0, DataBufferC, recOffset, recByteCount);
+                        ptrDataBufferC = recOffset + recByteCount;
                     }
                 }
-                else if (recCmd == 4)
+                else if (recType == 4)
                 {
                     // Selects which of the three buffers the following data records go to.
                     BaseOffset = ((uint)recData[0] << 24) + ((uint)recData[1] << 16) + (uint)recOffset;

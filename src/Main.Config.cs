@@ -95,26 +95,26 @@ namespace SSR_Device
         {
             try
             {
-                byte t = 0;
+                byte overdriveCycles = 0;
 
                 if (rb_mode_60Hz.Checked)
                 {
                     // The slow RMS duration is sent as a count of mains periods: 16.66 ms at 60 Hz
                     // and 20 ms at 50 Hz. For example, 100 ms at 50 Hz sends 5, and at 60 Hz sends
                     // 6.
-                    t = (byte)Math.Round(num_trip_RMSslow_duration.Value / 16.66M, 0);
+                    overdriveCycles = (byte)Math.Round(num_trip_RMSslow_duration.Value / 16.66M, 0);
                 } else if (rb_mode_50Hz.Checked)
                 {
-                    t = (byte)Math.Round(num_trip_RMSslow_duration.Value / 20.0M, 0);
+                    overdriveCycles = (byte)Math.Round(num_trip_RMSslow_duration.Value / 20.0M, 0);
                 } else
                 {
-                    t = (byte)Math.Round(num_trip_RMSslow_duration.Value / 10.0M, 0);
+                    overdriveCycles = (byte)Math.Round(num_trip_RMSslow_duration.Value / 10.0M, 0);
                 }
 
                 // Fractional settings are scaled to whole bytes: a slow RMS factor of 1.5 sends
                 // 15, and an overdrive of 1.25 sends 125. A decimal outside 0..255 makes the byte
                 // cast throw OverflowException, which the catch below reports.
-                XMCDevice.SSCB_SetTripChar(0, (byte)num_trip_ibreak.Value, (byte)(num_trip_RMSslow.Value * 10), t, (byte)(num_trip_RMSfast.Value * 10), (ushort)num_trip_intbreak.Value, (byte)(num_trip_overdrive.Value * 100));
+                XMCDevice.SSCB_SetTripChar(0, (byte)num_trip_ibreak.Value, (byte)(num_trip_RMSslow.Value * 10), overdriveCycles, (byte)(num_trip_RMSfast.Value * 10), (ushort)num_trip_intbreak.Value, (byte)(num_trip_overdrive.Value * 100));
                 Log("TripChart sent to MCU");
                 lbl_tripchart_nosync.Visible = false;
             } catch (Exception)

@@ -632,20 +632,20 @@ namespace SSR_Device
         /// </summary>
         public void SSCB_SetConfig2(byte CanNode, float SCALE_Vin, float SCALE_Vout, float SCALE_Curr, byte tj_shutdown, byte tj_recovery)
         {
-            byte[] b1 = BitConverter.GetBytes(SCALE_Vin);
-            byte[] b2 = BitConverter.GetBytes(SCALE_Vout);
-            byte[] b3 = BitConverter.GetBytes(SCALE_Curr);
+            byte[] vinBytes = BitConverter.GetBytes(SCALE_Vin);
+            byte[] voutBytes = BitConverter.GetBytes(SCALE_Vout);
+            byte[] currBytes = BitConverter.GetBytes(SCALE_Curr);
             byte[] datab = new byte[10];
             datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
             datab[2] = (byte)CANCMD.SET_CONFIG2; //CAN Set CONFIG2 CMD
-            datab[3] = b1[0];
-            datab[4] = b1[1];
-            datab[5] = b1[2];
-            datab[6] = b1[3];
+            datab[3] = vinBytes[0];
+            datab[4] = vinBytes[1];
+            datab[5] = vinBytes[2];
+            datab[6] = vinBytes[3];
             datab[7] = tj_shutdown;
             datab[8] = tj_recovery;
-            datab[9] = b2[0];
+            datab[9] = voutBytes[0];
             SendData(datab);
             // The two frames are sent 100 ms apart. datab is reused, and every one of its 10 bytes
             // is rewritten.
@@ -653,13 +653,13 @@ namespace SSR_Device
             datab[0] = (byte)USBCMD.CAN_GATEWAY; //CAN Gateway CMD
             datab[1] = CanNode;
             datab[2] = (byte)CANCMD.SET_CONFIG3; //CAN Set CONFIG3 CMD
-            datab[3] = b3[0];
-            datab[4] = b3[1];
-            datab[5] = b3[2];
-            datab[6] = b3[3];
-            datab[7] = b2[1];
-            datab[8] = b2[2];
-            datab[9] = b2[3];
+            datab[3] = currBytes[0];
+            datab[4] = currBytes[1];
+            datab[5] = currBytes[2];
+            datab[6] = currBytes[3];
+            datab[7] = voutBytes[1];
+            datab[8] = voutBytes[2];
+            datab[9] = voutBytes[3];
             SendData(datab);
         }
 
